@@ -43,6 +43,90 @@ namespace ASMBSERIALLib
 		#region _DASMBSERIAL Methods
 
         /// <summary>
+        /// Gets or sets AdapterPrefix, the port name without its number.
+        /// </summary>
+		[DispId(1)]
+		string AdapterPrefix { get; set; }
+
+        /// <summary>
+        /// Gets or sets Adapter, the port number.
+        /// </summary>
+		[DispId(2)]
+		short Adapter { get; set; }
+
+        /// <summary>
+        /// Gets or sets CommSettings, as "baud,parity,data bits,stop bits".
+        /// </summary>
+		[DispId(3)]
+		string CommSettings { get; set; }
+
+        /// <summary>
+        /// Gets or sets NodeAddress, the slave address.
+        /// </summary>
+		[DispId(4)]
+		string NodeAddress { get; set; }
+
+        /// <summary>
+        /// Gets or sets AutoPollEnabled.
+        /// </summary>
+		[DispId(5)]
+		bool AutoPollEnabled { get; set; }
+
+        /// <summary>
+        /// Gets or sets TimeoutTrans, the reply timeout in ms.
+        /// </summary>
+		[DispId(6)]
+		short TimeoutTrans { get; set; }
+
+        /// <summary>
+        /// Gets or sets AddressType.
+        /// </summary>
+		[DispId(7)]
+		enumAsmbserialAddressType AddressType { get; set; }
+
+        /// <summary>
+        /// Gets or sets Function.
+        /// </summary>
+		[DispId(8)]
+		enumAsmbserialFunction Function { get; set; }
+
+        /// <summary>
+        /// Gets or sets MemStart, the first register.
+        /// </summary>
+		[DispId(9)]
+		string MemStart { get; set; }
+
+        /// <summary>
+        /// Gets or sets MemQty, the number of registers.
+        /// </summary>
+		[DispId(10)]
+		short MemQty { get; set; }
+
+        /// <summary>
+        /// Gets Result, an enumAsmbserialResult value for the last transaction.
+        /// </summary>
+		[DispId(11)]
+		short Result { get; }
+
+        /// <summary>
+        /// Gets Busy, true while a transaction runs.
+        /// </summary>
+		[DispId(12)]
+		bool Busy { get; }
+
+        /// <summary>
+        /// Gets DataWord.
+        /// </summary>
+		[DispId(43)]
+		short get_DataWord([In] short nIndex);
+
+        /// <summary>
+        /// Sets DataWord.
+        /// </summary>
+		[DispId(43)]
+		void set_DataWord([In] short nIndex, [In] short p1);
+
+        /// <summary>
         /// Gets DataFloat.
         /// </summary>
 		[DispId(44)]

@@ -88,62 +88,6 @@ public enum TEventTypes : int
     }
 
     /// <summary>
-    /// Receives the Complete event with an error code. vData1 and vData2 are passed by reference.
-    /// </summary>
-    internal delegate void _DASMBSERIALEvents_CompleteEventHandler(
-        ASMBSERIALLib.TEventTypes EventType, 
-        int dwError, 
-        ref object vData1, 
-        ref object vData2);
-
-    /// <summary>
-    /// The line number and the message are passed by reference.
-    /// </summary>
-    internal delegate void _DASMBSERIALEvents_UnsolicitedMessageEventHandler(
-        ASMBSERIALLib.TEventTypes EventType, 
-        ref object vLineNumber, 
-        ref string bsMessage, 
-        ref object vData1, 
-        ref object vData2);
-
-    /// <summary>
-    /// The result, the connect speed and the dialled number arrive by value. Only the two data
-    /// arguments are by reference.
-    /// </summary>
-    internal delegate void _DASMBSERIALEvents_DialCompleteEventHandler(
-        ASMBSERIALLib.TEventTypes EventType, 
-        int dwError, 
-        int dwModemResult, 
-        string bsModemResult, 
-        string bsConnectSpeed, 
-        int ModemConnectSpeedValue, 
-        string bsNumber, 
-        string bsDialType, 
-        ref object vData1, 
-        ref object vData2);
-
-    /// <summary>
-    /// Passes an error code and a modem result, numeric and as text.
-    /// </summary>
-    internal delegate void _DASMBSERIALEvents_HangupCompleteEventHandler(
-        ASMBSERIALLib.TEventTypes EventType, 
-        int dwError, 
-        int dwModemResult, 
-        string bsModemResult, 
-        ref object vData1, 
-        ref object vData2);
-
-    /// <summary>
-    /// Passes the two status flags by value.
-    /// </summary>
-    internal delegate void _DASMBSERIALEvents_ModemStatusChangeEventHandler(
-        ASMBSERIALLib.TEventTypes EventType, 
-        bool bTerminalConnected, 
-        bool bMsgWaiting, 
-        ref object vData1, 
-        ref object vData2);
-
-    /// <summary>
     /// Turns the component's event connection point into add/remove pairs for managed handlers.
     /// Each added handler gets its own sink object and its own Advise cookie.
     /// </summary>

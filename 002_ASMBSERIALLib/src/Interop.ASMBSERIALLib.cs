@@ -137,6 +137,16 @@ namespace ASMBSERIALLib
     }
     
     /// <summary>
+    ///The coclass interface of ASMBSERIALClass: the default interface _DASMBSERIAL.
+    ///</summary>
+    [ComImport()]
+    [Guid("DF65CC64-B7D7-11D3-BF4A-00805F9A6AD8")]
+    [CoClass(typeof(ASMBSERIALClass))]
+    public interface ASMBSERIAL : _DASMBSERIAL
+    {
+    }
+    
+    /// <summary>
     ///The ASMBSERIALClass coclass exposes the following interfaces:
     ///- _DASMBSERIAL
     ///- ASMBSERIAL
@@ -148,6 +158,94 @@ namespace ASMBSERIALLib
     [ComImport()]
     public class ASMBSERIALClass : _DASMBSERIAL, ASMBSERIAL, _DASMBSERIALEvents_Event
     {
+        /// <summary>
+        ///The property ID is: <p style='margin-top: 0;margin-bottom:0'>1
+        ///</summary>
+        [DispId(1)]
+        public virtual extern string AdapterPrefix { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        
+        /// <summary>
+        ///The property ID is: <p style='margin-top: 0;margin-bottom:0'>2
+        ///</summary>
+        [DispId(2)]
+        public virtual extern short Adapter { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        
+        /// <summary>
+        ///The property ID is: <p style='margin-top: 0;margin-bottom:0'>3
+        ///</summary>
+        [DispId(3)]
+        public virtual extern string CommSettings { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        
+        /// <summary>
+        ///The property ID is: <p style='margin-top: 0;margin-bottom:0'>4
+        ///</summary>
+        [DispId(4)]
+        public virtual extern string NodeAddress { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        
+        /// <summary>
+        ///The property ID is: <p style='margin-top: 0;margin-bottom:0'>5
+        ///</summary>
+        [DispId(5)]
+        public virtual extern bool AutoPollEnabled { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        
+        /// <summary>
+        ///The property ID is: <p style='margin-top: 0;margin-bottom:0'>6
+        ///</summary>
+        [DispId(6)]
+        public virtual extern short TimeoutTrans { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        
+        /// <summary>
+        ///The property ID is: <p style='margin-top: 0;margin-bottom:0'>7
+        ///</summary>
+        [DispId(7)]
+        public virtual extern enumAsmbserialAddressType AddressType { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        
+        /// <summary>
+        ///The property ID is: <p style='margin-top: 0;margin-bottom:0'>8
+        ///</summary>
+        [DispId(8)]
+        public virtual extern enumAsmbserialFunction Function { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        
+        /// <summary>
+        ///The property ID is: <p style='margin-top: 0;margin-bottom:0'>9
+        ///</summary>
+        [DispId(9)]
+        public virtual extern string MemStart { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        
+        /// <summary>
+        ///The property ID is: <p style='margin-top: 0;margin-bottom:0'>10
+        ///</summary>
+        [DispId(10)]
+        public virtual extern short MemQty { [MethodImpl(MethodImplOptions.InternalCall)] get; [MethodImpl(MethodImplOptions.InternalCall)] set; }
+        
+        /// <summary>
+        ///The property ID is: <p style='margin-top: 0;margin-bottom:0'>11
+        ///</summary>
+        [DispId(11)]
+        public virtual extern short Result { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        
+        /// <summary>
+        ///The property ID is: <p style='margin-top: 0;margin-bottom:0'>12
+        ///</summary>
+        [DispId(12)]
+        public virtual extern bool Busy { [MethodImpl(MethodImplOptions.InternalCall)] get; }
+        
+        /// <summary>
+        ///The property ID is: <p style='margin-top: 0;margin-bottom:0'>43
+        ///</summary>
+        [DispId(43)]
+        [SpecialName]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        public virtual extern short get_DataWord(short nIndex);
+        
+        /// <summary>
+        ///The property ID is: <p style='margin-top: 0;margin-bottom:0'>43
+        ///</summary>
+        [DispId(43)]
+        [SpecialName]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        public virtual extern void set_DataWord(short nIndex, short p1);
+        
         /// <summary>
         ///The property ID is: <p style='margin-top: 0;margin-bottom:0'>44
         ///The property is a get/set member.<p style='margin-top: 0;margin-bottom:0'> The Get member function signature is: <pre><c>float Get_DataFloat(short nIndex)</c>;</pre><p style='margin-top: 0;margin-bottom:0'> The Set member function signature is: <pre><c>void Set_DataFloat(short nIndex, float)</c>;</pre>
@@ -476,5 +574,75 @@ namespace ASMBSERIALLib
         [DispId(-552)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         public virtual extern void AboutBox();
+        
+        /// <summary>
+        ///The dispatch identifier is: <p style='margin-top: 0;margin-bottom:0'>0x60020000
+        ///</summary>
+        [DispId(0x60020000)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        public virtual extern void add_Complete(_DASMBSERIALEvents_CompleteEventHandler pDelegate);
+        
+        /// <summary>
+        ///The dispatch identifier is: <p style='margin-top: 0;margin-bottom:0'>0x60020000
+        ///</summary>
+        [DispId(0x60020000)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        public virtual extern void remove_Complete(_DASMBSERIALEvents_CompleteEventHandler pDelegate);
+        
+        /// <summary>
+        ///The dispatch identifier is: <p style='margin-top: 0;margin-bottom:0'>0x60020001
+        ///</summary>
+        [DispId(0x60020001)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        public virtual extern void add_UnsolicitedMessage(_DASMBSERIALEvents_UnsolicitedMessageEventHandler pDelegate);
+        
+        /// <summary>
+        ///The dispatch identifier is: <p style='margin-top: 0;margin-bottom:0'>0x60020001
+        ///</summary>
+        [DispId(0x60020001)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        public virtual extern void remove_UnsolicitedMessage(_DASMBSERIALEvents_UnsolicitedMessageEventHandler pDelegate);
+        
+        /// <summary>
+        ///The dispatch identifier is: <p style='margin-top: 0;margin-bottom:0'>0x60020002
+        ///</summary>
+        [DispId(0x60020002)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        public virtual extern void add_DialComplete(_DASMBSERIALEvents_DialCompleteEventHandler pDelegate);
+        
+        /// <summary>
+        ///The dispatch identifier is: <p style='margin-top: 0;margin-bottom:0'>0x60020002
+        ///</summary>
+        [DispId(0x60020002)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        public virtual extern void remove_DialComplete(_DASMBSERIALEvents_DialCompleteEventHandler pDelegate);
+        
+        /// <summary>
+        ///The dispatch identifier is: <p style='margin-top: 0;margin-bottom:0'>0x60020003
+        ///</summary>
+        [DispId(0x60020003)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        public virtual extern void add_HangupComplete(_DASMBSERIALEvents_HangupCompleteEventHandler pDelegate);
+        
+        /// <summary>
+        ///The dispatch identifier is: <p style='margin-top: 0;margin-bottom:0'>0x60020003
+        ///</summary>
+        [DispId(0x60020003)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        public virtual extern void remove_HangupComplete(_DASMBSERIALEvents_HangupCompleteEventHandler pDelegate);
+        
+        /// <summary>
+        ///The dispatch identifier is: <p style='margin-top: 0;margin-bottom:0'>0x60020004
+        ///</summary>
+        [DispId(0x60020004)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        public virtual extern void add_ModemStatusChange(_DASMBSERIALEvents_ModemStatusChangeEventHandler pDelegate);
+        
+        /// <summary>
+        ///The dispatch identifier is: <p style='margin-top: 0;margin-bottom:0'>0x60020004
+        ///</summary>
+        [DispId(0x60020004)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        public virtual extern void remove_ModemStatusChange(_DASMBSERIALEvents_ModemStatusChangeEventHandler pDelegate);
     }
 }

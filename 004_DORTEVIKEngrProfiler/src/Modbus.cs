@@ -60,7 +60,7 @@ namespace DORTEVIK.Engr.Profiler
             axModbus.NodeAddress = NodeAddress;
             axModbus.AutoPollEnabled = false;
             axModbus.TimeoutTrans = (short)1000;
-            axModbus.AddressType = enumAsmbserialAddressType.asmbserialAddressAbsolute;
+            axModbus.AddressType = enumAsmbserialAddressType.ADDR_TYPE_GENERIC_0_BASED;
 
             terminal = new Terminal(Port, Baud);
         }
@@ -79,7 +79,7 @@ namespace DORTEVIK.Engr.Profiler
         /// </summary>
         private void Get3x()
         {
-            axModbus.Function = enumAsmbserialFunction.asmbserialFunctionReadRegisters;
+            axModbus.Function = enumAsmbserialFunction.FUNC_MB_READ_INPUT_REGISTERS;
             axModbus.MemStart = "12288";
 
             if (Data.Minor < 9)
@@ -205,7 +205,7 @@ namespace DORTEVIK.Engr.Profiler
         /// </summary>
         private void GetCount()
         {
-            axModbus.Function = enumAsmbserialFunction.asmbserialFunctionReadRegisters;
+            axModbus.Function = enumAsmbserialFunction.FUNC_MB_READ_INPUT_REGISTERS;
             axModbus.MemStart = "12352";
 
             if (Data.Minor < 9)
@@ -312,7 +312,7 @@ namespace DORTEVIK.Engr.Profiler
         #region Model
         private void Get4xModel()
         {
-            axModbus.Function = enumAsmbserialFunction.asmbserialFunctionReadHoldReg;
+            axModbus.Function = enumAsmbserialFunction.FUNC_MB_READ_HOLDING_REGISTERS;
             axModbus.MemStart = "4096";
             axModbus.MemQty = (short)10;
 
@@ -350,7 +350,7 @@ namespace DORTEVIK.Engr.Profiler
         /// </summary>
         private void Get4xEE()
         {
-            axModbus.Function = enumAsmbserialFunction.asmbserialFunctionReadHoldReg;
+            axModbus.Function = enumAsmbserialFunction.FUNC_MB_READ_HOLDING_REGISTERS;
             axModbus.MemStart = "4096";
 
             if (Data.Minor < 10)
@@ -492,7 +492,7 @@ namespace DORTEVIK.Engr.Profiler
         /// </summary>
         private void ProcSet4xEE()
         {
-            axModbus.Function = enumAsmbserialFunction.asmbserialFunctionPresetMultipleRegs;
+            axModbus.Function = enumAsmbserialFunction.FUNC_MB_PRESET_MULTIPLE_REGISTERS;
             axModbus.MemStart = "4106";
 
             if (Data.Minor < 10)
@@ -598,7 +598,7 @@ namespace DORTEVIK.Engr.Profiler
 
         private void Get4xSpline()
         {
-            axModbus.Function = enumAsmbserialFunction.asmbserialFunctionReadHoldReg;
+            axModbus.Function = enumAsmbserialFunction.FUNC_MB_READ_HOLDING_REGISTERS;
             axModbus.MemStart = "5376";
             axModbus.MemQty = (short)25;
 
@@ -643,7 +643,7 @@ namespace DORTEVIK.Engr.Profiler
             int i;
             short addr;
 
-            axModbus.Function = enumAsmbserialFunction.asmbserialFunctionPresetMultipleRegs;
+            axModbus.Function = enumAsmbserialFunction.FUNC_MB_PRESET_MULTIPLE_REGISTERS;
             axModbus.MemStart = "5376";
             axModbus.MemQty = (short)24;
 
@@ -671,7 +671,7 @@ namespace DORTEVIK.Engr.Profiler
 
         private void Get4xRam()
         {
-            axModbus.Function = enumAsmbserialFunction.asmbserialFunctionReadHoldReg;
+            axModbus.Function = enumAsmbserialFunction.FUNC_MB_READ_HOLDING_REGISTERS;
             axModbus.MemStart = "12288";
             axModbus.MemQty = (short)11;
 
@@ -709,7 +709,7 @@ namespace DORTEVIK.Engr.Profiler
         {
             short index = 0;
 
-            axModbus.Function = enumAsmbserialFunction.asmbserialFunctionPresetMultipleRegs;
+            axModbus.Function = enumAsmbserialFunction.FUNC_MB_PRESET_MULTIPLE_REGISTERS;
             axModbus.MemStart = "12288";
             axModbus.MemQty = (short)(11);
 
@@ -737,7 +737,7 @@ namespace DORTEVIK.Engr.Profiler
         /// </summary>
         private void ProcSetPassword()
         {
-            axModbus.Function = enumAsmbserialFunction.asmbserialFunctionPresetMultipleRegs;
+            axModbus.Function = enumAsmbserialFunction.FUNC_MB_PRESET_MULTIPLE_REGISTERS;
             axModbus.MemStart = "12297";
             axModbus.MemQty = (short)(1);
 
@@ -751,7 +751,7 @@ namespace DORTEVIK.Engr.Profiler
         /// </summary>
         private void ProcReset4xAlarm()
         {
-            axModbus.Function = enumAsmbserialFunction.asmbserialFunctionPresetMultipleRegs;
+            axModbus.Function = enumAsmbserialFunction.FUNC_MB_PRESET_MULTIPLE_REGISTERS;
             axModbus.MemStart = "12298";
             axModbus.MemQty = (short)(1);
 
@@ -765,7 +765,7 @@ namespace DORTEVIK.Engr.Profiler
 
         private void Get4xTimers()
         {
-            axModbus.Function = enumAsmbserialFunction.asmbserialFunctionReadHoldReg;
+            axModbus.Function = enumAsmbserialFunction.FUNC_MB_READ_HOLDING_REGISTERS;
             axModbus.MemStart = "8192";
             axModbus.MemQty = (short)4;
 
@@ -791,7 +791,7 @@ namespace DORTEVIK.Engr.Profiler
         
         private void ProcSet4xTimers()
         {
-            axModbus.Function = enumAsmbserialFunction.asmbserialFunctionPresetMultipleRegs;
+            axModbus.Function = enumAsmbserialFunction.FUNC_MB_PRESET_MULTIPLE_REGISTERS;
             axModbus.MemStart = "8192";
             axModbus.MemQty = (short)(4);
 

@@ -134,7 +134,7 @@ namespace DORTEVIK.Engr.Profiler
             // The temperature and pressure sensors are built once and reused; only their display
             // unit and base reading change on each Update.
             tTemp = new tSensor("Temp", tSensor.measure_e.TEMP, 0, this.units.Temp, 0);
-            tPres = new tSensor("Pres", tSensor.measure_e.PRESS, 2, this.units.Pres, 0);
+            tPres = new tSensor("Pres", tSensor.measure_e.PRES, 2, this.units.Pres, 0);
             // Filling the table here means it is populated as soon as the object exists.
             Update();
 

@@ -57,7 +57,7 @@ namespace DORTEVIK.Engr.Profiler
 		private DORTEVIK.Engr.Profiler.Controls.CtrlPanelCounter ctrlPanelCounter1;
 		private TimeOut TimeOut = new TimeOut(4000);
 		private Period Period = new Period(1);
-		private System.Windows.Forms.IContainer components;
+		private System.ComponentModel.IContainer components;
 		private AMS.Profile.Profile Settings;
 		/// <summary>
 		/// Static initializers run before instance ones, so SpecialDirectory is already set here

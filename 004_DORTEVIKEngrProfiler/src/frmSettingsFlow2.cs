@@ -77,13 +77,13 @@ namespace DORTEVIK.Engr.Profiler
 
 			// Limits are set in base units and converted, so the allowed range follows the user's
 			// pressure unit.
-			tPresMin = new tSensor( "tPresMin", tSensor.measure_e.PRESS, 2, units.Pres, 0 );
+			tPresMin = new tSensor( "tPresMin", tSensor.measure_e.PRES, 2, units.Pres, 0 );
 			tPresMin.BaseReading = 80000;
 			numericTextBoxPressure.RangeMin = tPresMin.DisplayReading;
-			tPresMax = new tSensor( "tPresMax", tSensor.measure_e.PRESS, 2, units.Pres, 0 );
+			tPresMax = new tSensor( "tPresMax", tSensor.measure_e.PRES, 2, units.Pres, 0 );
 			tPresMax.BaseReading = 110000;
 			numericTextBoxPressure.RangeMax = tPresMax.DisplayReading;
-			tPres = new tSensor("tPres", tSensor.measure_e.PRESS, 2, this.units.Pres, 0);
+			tPres = new tSensor("tPres", tSensor.measure_e.PRES, 2, this.units.Pres, 0);
 			tPres.BaseReading = (double)data.ee.flStdPress;
 			labelPresUnit.Text = tPres.Unit;
 			numericTextBoxPressure.MaxDecimalPlaces = tPres.Prec;
