@@ -981,7 +981,26 @@ namespace DORTEVIK.Engr.Profiler
                         state = eState.GET_MODEL;
                         break;
 
+                    // The password unlocks the spline write that follows it.
+                    case eState.PROC_SET_PASSWORD:
+                        ProcSetPassword();
+                        state = eState.PROC_SET_4xSPLINE;
+                        break;
 
+                    case eState.PROC_SET_4xSPLINE:
+                        ProcSet4xSpline();
+                        state = eState.GET_MODEL;
+                        break;
+
+                    case eState.PROC_SET_4xTIMERS:
+                        ProcSet4xTimers();
+                        state = eState.GET_MODEL;
+                        break;
+
+                    case eState.PROC_RESET_4xALARM:
+                        ProcReset4xAlarm();
+                        state = eState.GET_MODEL;
+                        break;
                 }
             }
         }
