@@ -128,9 +128,9 @@ rates = 400 200 100 50 20 10 5 1
 		/// <summary>
 		/// Calls an event handler of the object as its control would.
 		/// </summary>
-		public static void Call(object o, string handler)
+		public static void Call(object o, string handler, EventArgs e = null)
 		{
-			o.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, EventArgs.Empty });
+			o.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { o is frmMain && handler.StartsWith("tbMain") ? Get<object>(o, "tbMain") : null, e ?? EventArgs.Empty });
 		}
 
 		/// <summary>
@@ -144,7 +144,7 @@ rates = 400 200 100 50 20 10 5 1
 			{
 				foreach (Form f in Application.OpenForms)
 				{
-					if (f is T && f.Visible)
+					if (f is T && f.Visible && !(f is frmMain))
 					{
 						timer.Stop();
 						timer.Dispose();
@@ -154,6 +154,35 @@ rates = 400 200 100 50 20 10 5 1
 				}
 			};
 			timer.Start();
+		}
+
+		/// <summary>
+		/// Clicks the button with this text (mnemonic aside) on the form, e.g. one of a message box.
+		/// </summary>
+		public static void Press(Control form, string text)
+		{
+			foreach (Control c in form.Controls)
+			{
+				if (c is Button && c.Text.Replace("&", "") == text)
+				{
+					((Button)c).PerformClick();
+					return;
+				}
+				Press(c, text);
+			}
+		}
+
+		/// <summary>
+		/// Starts capture through the File menu; the file dialog opens in the rig's folder, and its
+		/// Save is pressed.
+		/// </summary>
+		public string StartCapture()
+		{
+			new AMS.Profile.Xml(SettingsFile).SetValue("Capture", "Directory", Dir);
+			WhenShown<Form>(f => Press(f, "Save"));
+			Call(Main, "mFileCaptureStart_Click");
+			Assert(Main.capture.On, "capture did not start");
+			return Directory.GetFiles(Dir, "Capture*.csv")[0];
 		}
 
 		public static void Assert(bool condition, string what)
