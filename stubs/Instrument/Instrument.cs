@@ -19,7 +19,7 @@ namespace Instrument
 		const int HOLDING = 0, INPUT = 1;
 		const int OP_CMD = 12296, CLEAR_EE_STATUS = 12298, EE_STATUS = 4137, SLAVE = 4106, SAMPLE_TIME = 4110;
 		const int REMAINING = 12352, COUNTS = 12354, COUNT_STATE = 12370, FLOW = 12380, VOL = 12386;
-		const int LAST_TIME = 12388, LAST_COUNTS = 12390, LAST_VOL = 12406;
+		const int LAST_TIME = 12388, LAST_COUNTS = 12390, LAST_VOL = 12406, TIMERS = 8192, LASER_TIME = 12376;
 
 		// name, bank, first register, kind (w word, l long, f float, t text), how many
 		static readonly object[][] Map =
@@ -48,8 +48,7 @@ namespace Instrument
 			new object[] { "splinesizes", HOLDING, 5376, 'w', 8 },
 			new object[] { "thresholds", HOLDING, 5384, 'f', 8 },
 			new object[] { "splinestatus", HOLDING, 5400, 'w', 1 },
-			new object[] { "lasertimer", HOLDING, 8192, 'l', 1 },
-			new object[] { "pumptimer", HOLDING, 8194, 'l', 1 },
+			new object[] { "timers", HOLDING, 8192, 'l', 2 },
 			new object[] { "dac", HOLDING, 12288, 'w', 8 },
 			new object[] { "opcmd", HOLDING, 12296, 'w', 1 },
 			new object[] { "password", HOLDING, 12297, 'w', 1 },
@@ -113,6 +112,8 @@ namespace Instrument
 					throw new ArgumentException("Unknown name in values file: " + name);
 				Set(field, value);
 			}
+			for (int i = 0; i < 4; i++)
+				banks[HOLDING][TIMERS + i] = banks[INPUT][LASER_TIME + i];
 		}
 
 		static int Size(object[] field)
@@ -271,6 +272,11 @@ namespace Instrument
 			else if (reg == CLEAR_EE_STATUS && value == 1)
 			{
 				banks[HOLDING][EE_STATUS] = 0;
+			}
+			else if (reg >= TIMERS && reg < TIMERS + 4)
+			{
+				// The timer registers set the laser and pump times.
+				banks[INPUT][LASER_TIME + reg - TIMERS] = value;
 			}
 		}
 
