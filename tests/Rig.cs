@@ -211,7 +211,7 @@ rates = 400 200 100 50 20 10 5 1
 		{
 			if (Main != null && !Main.IsDisposed)
 			{
-				Main.Closing += (s, e) => e.Cancel = false;
+				Main.capture.Close();
 				Main.Close();
 				Main.Dispose();
 			}

@@ -13,11 +13,6 @@ namespace DORTEVIK.Engr.Profiler.Tests
 	/// </summary>
 	public class SettingsTests
 	{
-		static T Field<T>(Form f, string name)
-		{
-			return Rig.Get<T>(f, name);
-		}
-
 		static NumericTextBox Box(Form f, string name)
 		{
 			return Rig.Get<NumericTextBox>(f, name);
@@ -42,9 +37,9 @@ namespace DORTEVIK.Engr.Profiler.Tests
 				frmMain main = rig.Open();
 				Ok<frmSettingsCounter>(rig, "mSettingsCounter_Click", f =>
 				{
-					Field<ComboBox>(f, "cboBoxMode").SelectedIndex = (int)en.Mode.REPEAT;
+					Rig.Get<ComboBox>(f, "cboBoxMode").SelectedIndex = (int)en.Mode.REPEAT;
 					Box(f, "numericTextBoxSampleTime").Double = 30;
-					ArrayList sizes = Rig.Get<ArrayList>(Field<CtrlPanelSize>(f, "ctrlPanelSize1"), "numericTextBox");
+					ArrayList sizes = Rig.Get<ArrayList>(Rig.Get<CtrlPanelSize>(f, "ctrlPanelSize1"), "numericTextBox");
 					((NumericTextBox)sizes[1]).Double = 0.6;
 				});
 				main.Data.ee.ulSampleTime = 0;
@@ -79,8 +74,8 @@ namespace DORTEVIK.Engr.Profiler.Tests
 				Ok<frmSettingsConfig>(rig, "mSettingsConfigure_Click", f =>
 				{
 					Box(f, "numericTextBoxUnitId").Double = 7;
-					Field<ComboBox>(f, "cboBoxBaud").SelectedIndex = 6;
-					Field<CheckBox>(f, "checkBoxPrec2").Checked = true;
+					Rig.Get<ComboBox>(f, "cboBoxBaud").SelectedIndex = 6;
+					Rig.Get<CheckBox>(f, "checkBoxPrec2").Checked = true;
 				});
 				main.Data.ee.usUnitId = 0;
 				main.Data.ee.usConfig = 0;
@@ -115,9 +110,9 @@ namespace DORTEVIK.Engr.Profiler.Tests
 				frmMain main = rig.Open();
 				Ok<frmSettingsUnits2>(rig, "mSettingsUnits_Click", f =>
 				{
-					Field<ComboBox>(f, "cboBoxTemp").SelectedItem = "F";
-					Field<ComboBox>(f, "cboBoxPres").SelectedItem = "kPa";
-					Field<ComboBox>(f, "cboBoxCountVol").SelectedItem = "m3";
+					Rig.Get<ComboBox>(f, "cboBoxTemp").SelectedItem = "F";
+					Rig.Get<ComboBox>(f, "cboBoxPres").SelectedItem = "kPa";
+					Rig.Get<ComboBox>(f, "cboBoxCountVol").SelectedItem = "m3";
 				});
 				Rig.Run(1.2);
 				Assert.Equal("Counts/m3", Rig.Get<Label>(Rig.Get<CtrlPanelCounter>(main, "ctrlPanelCounter1"), "lblCountVol").Text);
@@ -137,7 +132,7 @@ namespace DORTEVIK.Engr.Profiler.Tests
 				string flow = null;
 				Rig.WhenShown<frmCalibrateFlow>(f =>
 				{
-					flow = Field<Label>(f, "labelFlowReading").Text;
+					flow = Rig.Get<Label>(f, "labelFlowReading").Text;
 					Box(f, "numericTextBoxSetPt").Double = 3.0;
 					Box(f, "numericTextBoxOffset").Double = -0.5;
 					Box(f, "numericTextBoxIGain").Double = 150;
@@ -176,8 +171,8 @@ namespace DORTEVIK.Engr.Profiler.Tests
 					max = pressure.RangeMax;
 					shown = pressure.Double;
 					pressure.Double = 30.00;
-					Field<ComboBox>(f, "cboBoxFlowMode").SelectedIndex = (int)en.Flow.MANUAL;
-					Field<ComboBox>(f, "cboBoxFlowSensorType").SelectedIndex = 1;
+					Rig.Get<ComboBox>(f, "cboBoxFlowMode").SelectedIndex = (int)en.Flow.MANUAL;
+					Rig.Get<ComboBox>(f, "cboBoxFlowSensorType").SelectedIndex = 1;
 					Box(f, "numericTextBoxPumpSpeed").Double = 25;
 					Box(f, "numericTextBoxTemperature").Double = 25;
 				});
@@ -206,8 +201,8 @@ namespace DORTEVIK.Engr.Profiler.Tests
 				frmMain main = rig.Open();
 				Ok<frmSettingsReport>(rig, "mSettingsReport_Click", f =>
 				{
-					Field<CheckBox>(f, "checkBoxFlow").Checked = true;
-					Field<CheckBox>(f, "checkBoxTemp").Checked = false;
+					Rig.Get<CheckBox>(f, "checkBoxFlow").Checked = true;
+					Rig.Get<CheckBox>(f, "checkBoxTemp").Checked = false;
 				});
 				main.Data.ee.usConfig = 0;
 				rig.Reread();
@@ -227,7 +222,7 @@ namespace DORTEVIK.Engr.Profiler.Tests
 				string[] ports = null;
 				Ok<frmSettingsConnect>(rig, "mSettingsComm_Click", f =>
 				{
-					ComboBox list = Field<ComboBox>(f, "comboBoxCOMPort");
+					ComboBox list = Rig.Get<ComboBox>(f, "comboBoxCOMPort");
 					ports = new string[list.Items.Count];
 					list.Items.CopyTo(ports, 0);
 				});

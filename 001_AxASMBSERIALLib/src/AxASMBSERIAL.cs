@@ -125,6 +125,19 @@ namespace AxASMBSERIALLib
             ocx = new ASMBSERIALLib.AsmbSerialControl(eventMulticaster);
         }
 
+        /// <summary>
+        /// Releases the control object, which closes its port.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && ocx != null)
+            {
+                ocx.Disconnect();
+                ocx = null;
+            }
+            base.Dispose(disposing);
+        }
+
         private ASMBSERIALLib._DASMBSERIAL Ocx
         {
             get

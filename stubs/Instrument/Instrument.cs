@@ -217,10 +217,10 @@ namespace Instrument
 			int qty = (request[4] << 8) | request[5];
 			Dictionary<int, ushort> bank = function == 4 ? banks[INPUT] : banks[HOLDING];
 			if (function != 3 && function != 4 && function != 16)
-				return Exception(request, 1);
+				return ExceptionReply(request, 1);
 			for (int i = 0; i < qty; i++)
 				if (!bank.ContainsKey(start + i))
-					return Exception(request, 2);
+					return ExceptionReply(request, 2);
 
 			List<byte> reply = new List<byte>();
 			reply.Add(request[0]);
@@ -228,7 +228,7 @@ namespace Instrument
 			if (function == 16)
 			{
 				if (request.Length != 9 + 2 * qty || request[6] != 2 * qty)
-					return Exception(request, 3);
+					return ExceptionReply(request, 3);
 				for (int i = 0; i < qty; i++)
 					Write(start + i, (ushort)((request[7 + 2 * i] << 8) | request[8 + 2 * i]));
 				for (int i = 2; i < 6; i++)
@@ -293,7 +293,7 @@ namespace Instrument
 			for (int i = 0; i < 8; i++)
 				SetLong(x3, COUNTS + 2 * i, (uint)(rates[i] * seconds));
 			SetFloat(x3, VOL, (float)(GetFloat(x3, FLOW) * seconds / 60));
-			SetLong(x3, REMAINING, (uint)(40 * (GetLong(banks[HOLDING], SAMPLE_TIME) - seconds)));
+			SetLong(x3, REMAINING, (uint)Math.Ceiling(40 * (GetLong(banks[HOLDING], SAMPLE_TIME) - seconds)));
 			if (GetLong(x3, REMAINING) == 0)
 				Finish();
 		}
@@ -311,7 +311,7 @@ namespace Instrument
 			counting = false;
 		}
 
-		static byte[] Exception(byte[] request, byte code)
+		static byte[] ExceptionReply(byte[] request, byte code)
 		{
 			return Framed(new List<byte> { request[0], (byte)(request[1] | 0x80), code });
 		}
