@@ -27,8 +27,11 @@ namespace DORTEVIK.Engr.Profiler.Tests
 			using (Rig rig = new Rig("errors = 2"))
 			{
 				frmMain main = rig.Open();
+				int completed = 0;
+				Rig.Get<AxASMBSERIALLib.AxASMBSERIAL>(main, "axModbus").OnComplete += (s, e) => { if (e.nResult == 0) completed++; };
 				Rig.Run(1.2);
 
+				Assert.True(completed > 0);
 				Assert.Equal(10, main.Data.Minor);
 				Label status = Rig.Get<Label>(main, "lblModbusStatus");
 				Assert.Equal("Connected", status.Text);
