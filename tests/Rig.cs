@@ -51,7 +51,7 @@ rates = 400 200 100 50 20 10 5 1
 			File.Delete(SettingsFile);
 			File.WriteAllText(Path.Combine(Dir, "values.txt"), Values + values);
 			socat = Start("socat", "pty,raw,echo=0,link=COM1 pty,raw,echo=0,link=INSTRUMENT");
-			Wait(() => File.Exists(Path.Combine(Dir, "INSTRUMENT")), 5);
+			Pump(() => File.Exists(Path.Combine(Dir, "INSTRUMENT")), 5);
 			Environment.CurrentDirectory = Dir;
 			StartInstrument();
 		}
@@ -198,13 +198,6 @@ rates = 400 200 100 50 20 10 5 1
 			info.UseShellExecute = false;
 			info.RedirectStandardOutput = true;
 			return Process.Start(info);
-		}
-
-		private static void Wait(Func<bool> until, double seconds)
-		{
-			DateTime end = DateTime.Now.AddSeconds(seconds);
-			while (!until() && DateTime.Now < end)
-				Thread.Sleep(20);
 		}
 
 		public void Dispose()

@@ -154,7 +154,9 @@ namespace ASMBSERIALLib
 					request[8 + 2 * i] = (byte)data[i];
 				}
 			}
-			Crc(request, request.Length - 2);
+			ushort crc = Crc(request, request.Length - 2);
+			request[request.Length - 2] = (byte)crc;
+			request[request.Length - 1] = (byte)(crc >> 8);
 			port.DiscardInBuffer();
 			port.Write(request, 0, request.Length);
 
@@ -177,7 +179,8 @@ namespace ASMBSERIALLib
 				if (expected > reply.Length)
 					return (short)enumAsmbserialResult.RES_AX_BAD_RESPONSE_LENGTH;
 			}
-			if (!Crc(reply, expected - 2))
+			crc = Crc(reply, expected - 2);
+			if (reply[expected - 2] != (byte)crc || reply[expected - 1] != (byte)(crc >> 8))
 				return (short)enumAsmbserialResult.RES_AX_BAD_CHECKSUM;
 			if ((reply[1] & 0x80) != 0)
 				return reply[2];
@@ -192,10 +195,9 @@ namespace ASMBSERIALLib
 		}
 
 		/// <summary>
-		/// Modbus CRC-16 of the first length bytes: written after them when the frame has room and
-		/// no CRC yet; the return says whether the two bytes after them already hold it.
+		/// Modbus CRC-16 of the first length bytes; the low byte goes first on the wire.
 		/// </summary>
-		private static bool Crc(byte[] frame, int length)
+		private static ushort Crc(byte[] frame, int length)
 		{
 			ushort crc = 0xFFFF;
 			for (int i = 0; i < length; i++)
@@ -204,10 +206,7 @@ namespace ASMBSERIALLib
 				for (int bit = 0; bit < 8; bit++)
 					crc = (ushort)((crc & 1) != 0 ? (crc >> 1) ^ 0xA001 : crc >> 1);
 			}
-			bool match = frame[length] == (byte)crc && frame[length + 1] == (byte)(crc >> 8);
-			frame[length] = (byte)crc;
-			frame[length + 1] = (byte)(crc >> 8);
-			return match;
+			return crc;
 		}
 
 		#region Members the program does not call
