@@ -13,8 +13,7 @@ namespace DORTEVIK.Engr.Profiler.Tests
 		internal static void Sample(frmMain main)
 		{
 			ToolBar bar = Rig.Get<ToolBar>(main, "tbMain");
-			bar.Buttons[1].Pushed = true;
-			Rig.Call(main, "tbMain_ButtonClick", new ToolBarButtonClickEventArgs(bar.Buttons[1]));
+			Rig.Click(bar, 1);
 			Rig.Assert(Rig.Pump(() => main.Data.x3.usCountState == 3), "the instrument did not start counting");
 			Rig.Assert(Rig.Pump(() => !bar.Buttons[1].Pushed), "the count button was not released when the sample ended");
 		}
@@ -29,7 +28,7 @@ namespace DORTEVIK.Engr.Profiler.Tests
 				string file = rig.StartCapture();
 				Sample(main);
 				Sample(main);
-				Rig.Call(main, "mFileCaptureStart_Click");
+				Rig.Click(main, "mFileCaptureStart");
 				Assert.False(main.capture.On);
 
 				string[] lines = File.ReadAllLines(file);

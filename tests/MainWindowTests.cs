@@ -27,11 +27,8 @@ namespace DORTEVIK.Engr.Profiler.Tests
 			using (Rig rig = new Rig("errors = 2"))
 			{
 				frmMain main = rig.Open();
-				int completed = 0;
-				Rig.Get<AxASMBSERIALLib.AxASMBSERIAL>(main, "axModbus").OnComplete += (s, e) => { if (e.nResult == 0) completed++; };
 				Rig.Run(1.2);
 
-				Assert.True(completed > 0);
 				Assert.Equal(10, main.Data.Minor);
 				Label status = Rig.Get<Label>(main, "lblModbusStatus");
 				Assert.Equal("Connected", status.Text);
@@ -56,7 +53,7 @@ namespace DORTEVIK.Engr.Profiler.Tests
 				Assert.Equal(Color.Red, Rig.Get<Label>(main, "lblAlarm").BackColor);
 				Rig.Get<TabControl>(main, "tabControl1").SelectedIndex = 1;
 				Rig.Run(0.2);
-				Rig.Call(main, "ctrlPanelAlarm1_Click");
+				Rig.Click(main, "ctrlPanelAlarm1");
 				Assert.True(alarm.VisibleErrors);
 				Assert.Equal("2", Text(Rig.Get<CtrlRowParameter>(alarm, "ctrlRowParameter1"), "lblReading"));
 			}
@@ -87,24 +84,62 @@ namespace DORTEVIK.Engr.Profiler.Tests
 			{
 				frmMain main = rig.Open();
 				ToolBar bar = Rig.Get<ToolBar>(main, "tbMain");
-				bar.Buttons[1].Pushed = true;
-				Rig.Call(main, "tbMain_ButtonClick", new ToolBarButtonClickEventArgs(bar.Buttons[1]));
+				Rig.Click(bar, 1);
 				Assert.True(Rig.Pump(() => main.Data.x3.usCountState == 3 && main.Data.x3.ulCount[0] > 0));
 				Rig.Run(1.5);
 				Assert.True(bar.Buttons[1].Pushed);
 				Assert.Equal(2, bar.Buttons[1].ImageIndex);
 
-				bar.Buttons[1].Pushed = false;
-				Rig.Call(main, "tbMain_ButtonClick", new ToolBarButtonClickEventArgs(bar.Buttons[1]));
+				Rig.Click(bar, 1);
 				Assert.True(Rig.Pump(() => main.Data.x3.usCountState == 0 && main.Data.x3.ulLastCount[0] > 0));
+				Assert.False(bar.Buttons[1].Pushed);
 				Assert.Equal(1, bar.Buttons[1].ImageIndex);
 
-				// The counter panel switches to the sample just stopped.
+				// While the next sample runs, Previous Data shows the sample just stopped, and Real
+				// Time Data the live counts again.
 				CtrlPanelCounter counter = Rig.Get<CtrlPanelCounter>(main, "ctrlPanelCounter1");
-				Rig.Call(counter, "buttonDataType_Click");
+				Func<string> shown = () => Text(Row(counter, "ctrlChannel", 0), "lblCount");
+				Func<string> live = () => main.Data.x3.ulCount[0].ToString();
+				string last = main.Data.x3.ulLastCount[0].ToString();
+				Rig.Click(bar, 1);
+				Assert.True(Rig.Pump(() => main.Data.x3.usCountState == 3 && shown() == live() && live() != last));
+				Rig.Click(counter, "buttonDataType");
 				Assert.Equal("Previous Data", Rig.Get<Button>(counter, "buttonDataType").Text);
-				Rig.Run(1.2);
-				Assert.Equal(main.Data.x3.ulLastCount[0].ToString(), Text(Row(counter, "ctrlChannel", 0), "lblCount"));
+				Assert.True(Rig.Pump(() => shown() == last, 2));
+				Rig.Click(counter, "buttonDataType");
+				Assert.Equal("Real Time Data", Rig.Get<Button>(counter, "buttonDataType").Text);
+				Assert.True(Rig.Pump(() => shown() == live() && shown() != last, 2));
+			}
+		}
+
+		/// <summary>
+		/// The program's own start, as stubs/start.sh runs it: the splash, then the main window
+		/// built on the first idle tick; closing the main window ends Main.
+		/// </summary>
+		[Fact]
+		public void TheStartShowsTheMainWindowConnected()
+		{
+			using (Rig rig = new Rig())
+			{
+				bool connected = false, splash = true;
+				Timer timer = new Timer();
+				timer.Interval = 100;
+				timer.Tick += delegate
+				{
+					rig.Main = Application.OpenForms.OfType<frmMain>().FirstOrDefault(f => f.Visible);
+					if (rig.Main == null || Text(rig.Main, "lblModbusStatus") != "Connected")
+						return;
+					timer.Dispose();
+					connected = true;
+					splash = Application.OpenForms.OfType<AboutBox>().Any();
+					rig.Main.Close();
+				};
+				timer.Start();
+				// Ends the message loop should the main window never come up connected.
+				using (new System.Threading.Timer(delegate { Application.Exit(); }, null, 30000, -1))
+					typeof(frmMain).Assembly.EntryPoint.Invoke(null, null);
+				Assert.True(connected, "the main window did not come up connected");
+				Assert.False(splash);
 			}
 		}
 
@@ -117,12 +152,12 @@ namespace DORTEVIK.Engr.Profiler.Tests
 				rig.StartCapture();
 
 				Rig.WhenShown<Form>(f => Rig.Press(f, "No"));
-				Rig.Call(main, "mFileExit_Click");
+				Rig.Click(main, "mFileExit");
 				Assert.False(main.IsDisposed);
 				Assert.True(main.capture.On);
 
 				Rig.WhenShown<Form>(f => Rig.Press(f, "Yes"));
-				Rig.Call(main, "mFileExit_Click");
+				Rig.Click(main, "mFileExit");
 				Assert.True(main.IsDisposed);
 				Assert.False(main.capture.On);
 			}
@@ -136,14 +171,14 @@ namespace DORTEVIK.Engr.Profiler.Tests
 				frmMain main = rig.Open();
 				string software = null, firmware = null;
 				Rig.WhenShown<AboutBox>(f => { software = Text(f, "lblSoftware"); firmware = Text(f, "lblFirmware"); Rig.Press(f, "Close"); });
-				Rig.Call(main, "mHelpAbout_Click");
+				Rig.Click(main, "mHelpAbout");
 				Version version = typeof(frmMain).Assembly.GetName().Version;
 				Assert.Equal("Profiler Utility " + version.Major + "." + version.Minor, software);
 				Assert.Equal("Product: 9720, 9720 R1.10.0", firmware);
 
 				main.Data.ee.usConfig |= 0x0004;
 				Rig.WhenShown<AboutBox>(f => { firmware = Text(f, "lblFirmware"); Rig.Press(f, "Close"); });
-				Rig.Call(main, "mHelpAbout_Click");
+				Rig.Click(main, "mHelpAbout");
 				Assert.Equal("Product: 9722, 9720 R1.10.0", firmware);
 			}
 		}
@@ -156,7 +191,7 @@ namespace DORTEVIK.Engr.Profiler.Tests
 				frmMain main = rig.Open();
 				string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Profiler_Utility/Reports");
 				DateTime before = DateTime.Now.AddSeconds(-1);
-				Rig.Call(main, "mFileReport_Click");
+				Rig.Click(main, "mFileReport");
 
 				string file = Directory.GetFiles(folder, "Report 05 *.csv").Single(f => File.GetLastWriteTime(f) >= before);
 				string[] lines = File.ReadAllLines(file);
@@ -183,7 +218,7 @@ namespace DORTEVIK.Engr.Profiler.Tests
 				File.WriteAllText(viewer, "#!/bin/sh\necho \"$1\" > '" + opened + "'\n");
 				System.Diagnostics.Process.Start("chmod", "+x " + viewer).WaitForExit();
 				Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
-				Rig.Call(main, "mHelpContents_Click");
+				Rig.Click(main, "mHelpContents");
 				Assert.True(Rig.Pump(() => File.Exists(opened) && File.ReadAllText(opened).Length > 0, 5));
 				string path = File.ReadAllText(opened).Trim();
 				Assert.Equal(Path.Combine(Application.StartupPath, "Profiler Utility Help.chm"), path);

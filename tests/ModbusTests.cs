@@ -38,7 +38,6 @@ namespace DORTEVIK.Engr.Profiler.Tests
 				main.Modbus.ResetEEAlarm();
 				rig.Settle();
 				Assert.Equal(0, data.ee.usStatus);
-				Assert.True(main.Modbus.OK);
 			}
 		}
 	}

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -48,6 +49,7 @@ rates = 400 200 100 50 20 10 5 1
 		public Rig(string values = "")
 		{
 			Directory.CreateDirectory(Dir);
+			Directory.CreateDirectory(Path.GetDirectoryName(SettingsFile));
 			File.Delete(SettingsFile);
 			File.WriteAllText(Path.Combine(Dir, "values.txt"), Values + values);
 			socat = Start("socat", "pty,raw,echo=0,link=COM1 pty,raw,echo=0,link=INSTRUMENT");
@@ -126,11 +128,34 @@ rates = 400 200 100 50 20 10 5 1
 		}
 
 		/// <summary>
-		/// Calls an event handler of the object as its control would.
+		/// Clicks the menu item or control held in this field of the form, as the user would, so
+		/// the click goes through the handler that the form wires to it.
 		/// </summary>
-		public static void Call(object o, string handler, EventArgs e = null)
+		public static void Click(object o, string field)
 		{
-			o.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { o is frmMain && handler.StartsWith("tbMain") ? Get<object>(o, "tbMain") : null, e ?? EventArgs.Empty });
+			object item = Get<object>(o, field);
+			if (item is MenuItem)
+				((MenuItem)item).PerformClick();
+			else
+				Raise((Control)item, "OnClick", EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// Presses and releases the mouse on a toolbar button once it is enabled; the toolbar
+		/// toggles it and raises ButtonClick itself.
+		/// </summary>
+		public static void Click(ToolBar bar, int button)
+		{
+			Assert(Pump(() => bar.Buttons[button].Enabled), "the toolbar button stayed disabled");
+			Rectangle r = bar.Buttons[button].Rectangle;
+			MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0);
+			Raise(bar, "OnMouseDown", e);
+			Raise(bar, "OnMouseUp", e);
+		}
+
+		private static void Raise(Control c, string on, EventArgs e)
+		{
+			typeof(Control).GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
 		}
 
 		/// <summary>
@@ -180,7 +205,7 @@ rates = 400 200 100 50 20 10 5 1
 		{
 			new AMS.Profile.Xml(SettingsFile).SetValue("Capture", "Directory", Dir);
 			WhenShown<Form>(f => Press(f, "Save"));
-			Call(Main, "mFileCaptureStart_Click");
+			Click(Main, "mFileCaptureStart");
 			Assert(Main.capture.On, "capture did not start");
 			return Directory.GetFiles(Dir, "Capture*.csv")[0];
 		}

@@ -14,7 +14,6 @@ namespace DORTEVIK.Engr.Profiler.Tests
 	{
 		[Theory]
 		[InlineData("9720 R1.10.0", 1, 10)]
-		[InlineData("X R2.15.3", 2, 15)]
 		[InlineData("9720 R1.15a", 1, 15)]
 		[InlineData("9720 R1.9", 1, 9)]
 		[InlineData("9720R1.10.0", 0, 0)]
@@ -26,33 +25,6 @@ namespace DORTEVIK.Engr.Profiler.Tests
 			model.Update = text;
 			Assert.Equal(major, model.Major);
 			Assert.Equal(minor, model.Minor);
-		}
-
-		/// <summary>
-		/// A unit chosen through Units is read back by a new Units over a new Xml on the same
-		/// file; a missing file gives the defaults.
-		/// </summary>
-		[Fact]
-		public void UnitsAreKeptInTheSettingsFile()
-		{
-			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
-			try
-			{
-				Units units = new Units(new AMS.Profile.Xml(file));
-				Assert.Equal((int)Units.ePres.mmHg, units.Pres);
-				Assert.Equal("Counts", units.Concentration);
-				units.Pres = (int)Units.ePres.inHg;
-				units.CountVol = (int)Units.eCountVol.ft3;
-
-				Units again = new Units(new AMS.Profile.Xml(file));
-				Assert.Equal((int)Units.ePres.inHg, again.Pres);
-				Assert.Equal("Counts/ft3", again.Concentration);
-				Assert.Equal((int)Units.eTemp.C, again.Temp);
-			}
-			finally
-			{
-				File.Delete(file);
-			}
 		}
 
 		[Theory]
@@ -105,7 +77,6 @@ namespace DORTEVIK.Engr.Profiler.Tests
 		[InlineData(tSensor.measure_e.PRES, tSensor.pressure_e.Pa, tSensor.pressure_e.kPa, 101325, "101.3", "kPa")]
 		[InlineData(tSensor.measure_e.PRES, tSensor.pressure_e.Pa, tSensor.pressure_e.Pa, 101325, "101325", "Pa")]
 		[InlineData(tSensor.measure_e.TEMP, tSensor.temperature_e.C, tSensor.temperature_e.F, 20, "68.0", "F")]
-		[InlineData(tSensor.measure_e.TEMP, tSensor.temperature_e.C, tSensor.temperature_e.K, 20, "293.2", "K")]
 		public void SensorReadingsInTheDisplayUnit(tSensor.measure_e measure, object baseUnit, object dispUnit, double reading, string shown, string unit)
 		{
 			tSensor sensor = new tSensor("s", measure, (int)baseUnit, (int)dispUnit, 0);

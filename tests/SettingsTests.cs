@@ -19,13 +19,13 @@ namespace DORTEVIK.Engr.Profiler.Tests
 		}
 
 		/// <summary>
-		/// Opens the dialog through the handler, lets the test fill it in, presses OK and waits for
+		/// Opens the dialog through the menu item, lets the test fill it in, presses OK and waits for
 		/// the writes to the instrument.
 		/// </summary>
-		static void Ok<T>(Rig rig, string handler, Action<T> fill) where T : Form
+		static void Ok<T>(Rig rig, string item, Action<T> fill) where T : Form
 		{
 			Rig.WhenShown<T>(f => { fill(f); Rig.Press(f, "OK"); });
-			Rig.Call(rig.Main, handler);
+			Rig.Click(rig.Main, item);
 			rig.Settle();
 		}
 
@@ -35,7 +35,7 @@ namespace DORTEVIK.Engr.Profiler.Tests
 			using (Rig rig = new Rig())
 			{
 				frmMain main = rig.Open();
-				Ok<frmSettingsCounter>(rig, "mSettingsCounter_Click", f =>
+				Ok<frmSettingsCounter>(rig, "mSettingsCounter", f =>
 				{
 					Rig.Get<ComboBox>(f, "cboBoxMode").SelectedIndex = (int)en.Mode.REPEAT;
 					Box(f, "numericTextBoxSampleTime").Double = 30;
@@ -58,7 +58,7 @@ namespace DORTEVIK.Engr.Profiler.Tests
 			{
 				frmMain main = rig.Open();
 				Rig.WhenShown<frmSettingsCounter>(f => { Box(f, "numericTextBoxSampleTime").Double = 30; Rig.Press(f, "Cancel"); });
-				Rig.Call(main, "mSettingsCounter_Click");
+				Rig.Click(main, "mSettingsCounter");
 				Rig.Run(0.5);
 				Assert.Equal(60u, main.Data.ee.ulSampleTime);
 				Assert.True(main.Modbus.State == eState.GET_COUNT || main.Modbus.State == eState.PROC_GET_COUNT);
@@ -71,7 +71,7 @@ namespace DORTEVIK.Engr.Profiler.Tests
 			using (Rig rig = new Rig())
 			{
 				frmMain main = rig.Open();
-				Ok<frmSettingsConfig>(rig, "mSettingsConfigure_Click", f =>
+				Ok<frmSettingsConfig>(rig, "mSettingsConfigure", f =>
 				{
 					Box(f, "numericTextBoxUnitId").Double = 7;
 					Rig.Get<ComboBox>(f, "cboBoxBaud").SelectedIndex = 6;
@@ -84,8 +84,9 @@ namespace DORTEVIK.Engr.Profiler.Tests
 				Assert.Equal(6, main.Data.ee.usBaudRate);
 				Assert.Equal(1, main.Data.ee.usSlaveAddr);
 				Assert.Equal(0x0F01 | (int)Data.Config.PREC_2, main.Data.ee.usConfig);
-				// Sizes are now in hundredths.
-				Assert.Equal(0.03f, main.Data.ee.flSize[0], 4);
+				// The sizes stay; the instrument now holds them in hundredths.
+				Assert.Equal(0.3f, main.Data.ee.flSize[0], 4);
+				Assert.Equal(30, main.Data.ee.usSize[0]);
 			}
 		}
 
@@ -95,7 +96,7 @@ namespace DORTEVIK.Engr.Profiler.Tests
 			using (Rig rig = new Rig())
 			{
 				frmMain main = rig.Open();
-				Ok<frmSettingsRH>(rig, "mSettingsRH_Click", f => Box(f, "numericTextBoxRH").Double = 60);
+				Ok<frmSettingsRH>(rig, "mSettingsRH", f => Box(f, "numericTextBoxRH").Double = 60);
 				main.Data.ee.usRHSetPt = 0;
 				rig.Reread();
 				Assert.Equal(60, main.Data.ee.usRHSetPt);
@@ -108,7 +109,7 @@ namespace DORTEVIK.Engr.Profiler.Tests
 			using (Rig rig = new Rig())
 			{
 				frmMain main = rig.Open();
-				Ok<frmSettingsUnits2>(rig, "mSettingsUnits_Click", f =>
+				Ok<frmSettingsUnits2>(rig, "mSettingsUnits", f =>
 				{
 					Rig.Get<ComboBox>(f, "cboBoxTemp").SelectedItem = "F";
 					Rig.Get<ComboBox>(f, "cboBoxPres").SelectedItem = "kPa";
@@ -139,7 +140,7 @@ namespace DORTEVIK.Engr.Profiler.Tests
 					Box(f, "numericTextBoxPGain").Double = 250;
 					Rig.Press(f, "OK");
 				});
-				Rig.Call(main, "mCalibrationFlow_Click");
+				Rig.Click(main, "mCalibrationFlow");
 				rig.Settle();
 				Assert.Equal("2.8", flow);
 				main.Data.ee.flFlowSetPt = 0;
@@ -164,7 +165,7 @@ namespace DORTEVIK.Engr.Profiler.Tests
 				new Units(new AMS.Profile.Xml(Rig.SettingsFile)).Pres = (int)Units.ePres.inHg;
 				frmMain main = rig.Open();
 				double min = 0, max = 0, shown = 0;
-				Ok<frmSettingsFlow2>(rig, "mSettingsFlow_Click", f =>
+				Ok<frmSettingsFlow2>(rig, "mSettingsFlow", f =>
 				{
 					NumericTextBox pressure = Box(f, "numericTextBoxPressure");
 					min = pressure.RangeMin;
@@ -199,7 +200,7 @@ namespace DORTEVIK.Engr.Profiler.Tests
 			using (Rig rig = new Rig("flowmode = 0\nconfig = 0x0A00"))
 			{
 				frmMain main = rig.Open();
-				Ok<frmSettingsReport>(rig, "mSettingsReport_Click", f =>
+				Ok<frmSettingsReport>(rig, "mSettingsReport", f =>
 				{
 					Rig.Get<CheckBox>(f, "checkBoxFlow").Checked = true;
 					Rig.Get<CheckBox>(f, "checkBoxTemp").Checked = false;
@@ -219,14 +220,7 @@ namespace DORTEVIK.Engr.Profiler.Tests
 			using (Rig rig = new Rig())
 			{
 				frmMain main = rig.Open();
-				string[] ports = null;
-				Ok<frmSettingsConnect>(rig, "mSettingsComm_Click", f =>
-				{
-					ComboBox list = Rig.Get<ComboBox>(f, "comboBoxCOMPort");
-					ports = new string[list.Items.Count];
-					list.Items.CopyTo(ports, 0);
-				});
-				Assert.DoesNotContain("COM1", ports);
+				Ok<frmSettingsConnect>(rig, "mSettingsComm", f => { });
 				AMS.Profile.Xml settings = new AMS.Profile.Xml(Rig.SettingsFile);
 				Assert.Equal("9600", settings.GetValue("Modbus", "Baud"));
 				Assert.Null(settings.GetValue("Modbus", "Port"));

@@ -100,7 +100,7 @@ namespace DORTEVIK.Engr.Profiler
                 header += ",Pressure (" + tPres.Unit + ")";
             if (Report(Data.Config.REPORT_FLOW))
                 header += ",Flow (lpm)";
-            if (Report(Data.Config.REPORT_RH))
+            if (Report(Data.Config.REPORT_RH) && data.Minor >= 9)
                 header += ",RH (%)";
             sw.WriteLine(header);
         }
@@ -129,7 +129,7 @@ namespace DORTEVIK.Engr.Profiler
             }
             if (Report(Data.Config.REPORT_FLOW))
                 line += "," + data.x3.flFlow.ToString("0.0");
-            if (Report(Data.Config.REPORT_RH))
+            if (Report(Data.Config.REPORT_RH) && data.Minor >= 9)
                 line += "," + data.x3.flRH.ToString("0");
             sw.WriteLine(line);
         }

@@ -31,7 +31,6 @@ namespace DORTEVIK.Engr.Profiler
 
 		private Modbus modbus;
 		private Data data;
-		private Profile pSettings;
 
 		public frmCalibrateFlow(Modbus modbus, Data data, Profile pSettings)
 		{
@@ -42,7 +41,6 @@ namespace DORTEVIK.Engr.Profiler
 
 			this.modbus = modbus;
 			this.data = data;
-			this.pSettings = pSettings;
 
 			numericTextBoxSetPt.Double = data.ee.flFlowSetPt;
 			numericTextBoxOffset.Double = data.ee.flFlowOffset;

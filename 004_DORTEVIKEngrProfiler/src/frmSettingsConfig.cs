@@ -257,6 +257,7 @@ namespace DORTEVIK.Engr.Profiler
 			SetBit(Data.Config.SHEATH, checkBoxSheath.Checked);
 			SetBit(Data.Config.PREC_2, checkBoxPrec2.Checked);
 			SetBit(Data.Config.TERM, checkBoxTerm.Checked);
+			Data.Size2Short(ref data.ee.usSize, data.ee.flSize, data.ee.usConfig);
 			data.ee.Update();
 			Close();
 		}

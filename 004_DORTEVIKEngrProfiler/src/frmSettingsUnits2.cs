@@ -20,7 +20,6 @@ namespace DORTEVIK.Engr.Profiler
 		private System.Windows.Forms.ComboBox cboBoxCountVol;
 		private System.ComponentModel.Container components = null;
 
-		private Data data;
 		private Units units;
 
 		public frmSettingsUnits2(Data data, Units units)
@@ -30,7 +29,6 @@ namespace DORTEVIK.Engr.Profiler
 			//
 			InitializeComponent();
 
-			this.data = data;
 			this.units = units;
 
 			Fill(cboBoxTemp, typeof(Units.eTemp), units.Temp);
