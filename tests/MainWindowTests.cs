@@ -91,6 +91,7 @@ namespace DORTEVIK.Engr.Profiler.Tests
 				Assert.Equal(2, bar.Buttons[1].ImageIndex);
 
 				Rig.Click(bar, 1);
+				rig.Settle();
 				Assert.True(Rig.Pump(() => main.Data.x3.usCountState == 0 && main.Data.x3.ulLastCount[0] > 0));
 				Assert.False(bar.Buttons[1].Pushed);
 				Assert.Equal(1, bar.Buttons[1].ImageIndex);
