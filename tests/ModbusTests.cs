@@ -40,5 +40,24 @@ namespace DORTEVIK.Engr.Profiler.Tests
 				Assert.Equal(0, data.ee.usStatus);
 			}
 		}
+
+		/// <summary>
+		/// Firmware before minor 10 has no RH set point, so its EE block is 41 registers and the
+		/// status is the last one, register 4136 (the stand-in's rhsetpt). It is read from there
+		/// and written back there.
+		/// </summary>
+		[Fact]
+		public void OldFirmwareKeepsTheEEStatusInItsLastRegister()
+		{
+			using (Rig rig = new Rig("model = 9720 R1.8.0\nrhsetpt = 1"))
+			{
+				frmMain main = rig.Open();
+				Assert.Equal(1, main.Data.ee.usStatus);
+
+				main.Modbus.Update();
+				rig.Settle();
+				Assert.Equal(1, main.Data.ee.usStatus);
+			}
+		}
 	}
 }

@@ -191,6 +191,15 @@ namespace DORTEVIK.Engr.Profiler.Tests
 				Assert.Equal(0x0F20, main.Data.ee.usConfig);
 				Rig.Run(1.2);
 				Assert.False(Rig.Get<MenuItem>(main, "mCalibration").Visible);
+
+				// In Actual mode the pressure sensor box sets config bit 0.
+				Ok<frmSettingsFlow2>(rig, "mSettingsFlow", f =>
+				{
+					Rig.Get<ComboBox>(f, "cboBoxFlowMode").SelectedIndex = (int)en.Flow.ACTUAL;
+					Rig.Get<CheckBox>(f, "chkBoxPressure").Checked = true;
+				});
+				rig.Reread();
+				Assert.Equal(0x0F21, main.Data.ee.usConfig);
 			}
 		}
 

@@ -491,11 +491,29 @@ public enum TEventTypes : int
         }
 
         /// <summary>
-        /// This only suppresses finalization. Sinks are withdrawn solely through the remove
-        /// methods.
+        /// Withdraws the sinks still advised and releases the connection point, as removing the
+        /// last handler does, then suppresses finalization.
         /// </summary>
         public void Dispose()
         {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if ((m_ConnectionPoint != null))
+                {
+                    foreach (ASMBSERIALLib._DASMBSERIALEvents_SinkHelper oSink in m_aEventSinkHelpers)
+                    {
+                        m_ConnectionPoint.Unadvise(oSink.m_dwCookie);
+                    }
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
             System.GC.SuppressFinalize(this);
         }
     }

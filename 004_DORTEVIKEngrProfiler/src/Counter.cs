@@ -27,7 +27,7 @@ namespace DORTEVIK.Engr.Profiler
             for (byte i = 0; i < 8; i++)
             {
                 Dataset1.CounterRow row = ds.Counter.NewCounterRow();
-                row.Chan = 0;
+                row.Chan = i + 1;
                 row.Size = 0;
                 row.Count = 0;
                 ds.Counter.AddCounterRow(row);

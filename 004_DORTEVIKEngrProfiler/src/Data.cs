@@ -314,9 +314,9 @@ namespace DORTEVIK.Engr.Profiler
 			ushort i = 0;
 			foreach( uint iC in counts )
 			{
-				// Rounds to the nearest whole count. A zero SampleVolume makes the divisor 0 and
-				// the result undefined.
-				conc[i] = (uint) ((float) 0.5 + (float) iC / divisor);
+				// Rounds to the nearest whole count. With no volume drawn yet (SampleVolume 0) the
+				// concentration is 0.
+				conc[i] = (divisor == 0) ? 0 : (uint) ((float) 0.5 + (float) iC / divisor);
 				i++;
 			}
 		}

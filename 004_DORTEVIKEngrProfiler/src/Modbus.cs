@@ -466,7 +466,7 @@ namespace DORTEVIK.Engr.Profiler
                 reg += 1;
 
                 // Before minor 10 this word is not part of the device layout, so it is forced to
-                // 0; reg still advances, keeping usStatus at the same index.
+                // 0 and usStatus is this word, the last of the 41 read.
                 if (Data.Minor < 10)
                 {
                     Data.ee.usRHSetPt = 0;
@@ -474,8 +474,8 @@ namespace DORTEVIK.Engr.Profiler
                 else
                 {
                     Data.ee.usRHSetPt = (ushort)axModbus.get_DataWord(reg);
+                    reg += 1;
                 }
-                reg += 1;
 
                 Data.ee.usStatus = (ushort)axModbus.get_DataWord(reg);
 
@@ -580,11 +580,12 @@ namespace DORTEVIK.Engr.Profiler
             axModbus.set_DataWord(reg, (short)Data.ee.usUnitId);
             reg += 1;
 
-            // On older firmware the slot is left as it is but still counted, so usStatus keeps its
-            // position.
+            // Older firmware has no RH set point slot, so usStatus is the last of its 31 registers.
             if (Data.Minor >= 10)
+            {
                 axModbus.set_DataWord(reg, (short)Data.ee.usRHSetPt);
-            reg += 1;
+                reg += 1;
+            }
 
             axModbus.set_DataWord(reg, (short)Data.ee.usStatus);
             

@@ -99,9 +99,9 @@ namespace DORTEVIK.Engr.Profiler
                     }
                     catch
                     {
-                        // Any read error restarts from OPEN, which reopens the port rather than
-                        // resending on the old handle.
-                        state = eState.OPEN;
+                        // Any read error closes the port and restarts from OPEN, which reopens it
+                        // rather than resending on the old handle.
+                        Close(); state = eState.OPEN;
                     }
 
                     break;
@@ -141,7 +141,7 @@ namespace DORTEVIK.Engr.Profiler
                         }
                         catch
                         {
-                            state = eState.OPEN;
+                            Close(); state = eState.OPEN;
                         }
 
                     break;

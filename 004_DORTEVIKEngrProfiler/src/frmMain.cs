@@ -123,7 +123,8 @@ namespace DORTEVIK.Engr.Profiler
 				else
 					capture.Close();
 			}
-			this.Modbus.Close();
+			if (!e.Cancel)
+				this.Modbus.Close();
 		}
 
 		/// <summary>

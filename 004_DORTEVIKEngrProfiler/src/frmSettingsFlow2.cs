@@ -523,8 +523,9 @@ namespace DORTEVIK.Engr.Profiler
 			double pump_speed = 65535 * numericTextBoxPumpSpeed.Double / 100;
 			data.ee.usPWM = System.Convert.ToUInt16( pump_speed );
 			data.ee.flStdPress = ( float )tPres.Display2Base( numericTextBoxPressure.Double );
-			// Clearing the box before the bit test below means bit 0 is written from the unchecked
-			// state.
+			// The box is read before it is cleared, so bit 0 below is written from what the user
+			// chose.
+			bool pressure_sensor = chkBoxPressure.Checked;
 			chkBoxPressure.Checked = false;
 			int config = data.ee.usConfig;
 			// Manual mode always clears config bit 0.
@@ -534,7 +535,7 @@ namespace DORTEVIK.Engr.Profiler
 			}
 			else
 			{
-				data.ee.usConfig = ( this.chkBoxPressure.Checked == true ) ? ( ushort )( this.data.ee.usConfig | 1 ) : ( ushort )( this.data.ee.usConfig & ~1 );
+				data.ee.usConfig = ( pressure_sensor == true ) ? ( ushort )( this.data.ee.usConfig | 1 ) : ( ushort )( this.data.ee.usConfig & ~1 );
 			}
 			data.ee.flStdTemp = ( float )tTemp.Display2Base( numericTextBoxTemperature.Double );
 			data.ee.Update();
