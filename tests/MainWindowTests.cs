@@ -74,6 +74,13 @@ namespace DORTEVIK.Engr.Profiler.Tests
 
 				rig.StartInstrument();
 				Assert.True(Rig.Pump(() => main.Modbus.OK && status.Text == "Connected", 30));
+
+				// The line itself goes while the terminal has the port open: it reopens the new one.
+				rig.StopInstrument();
+				Assert.True(Rig.Pump(() => main.Modbus.State == eState.TERMINAL));
+				Rig.Run(1);
+				rig.ReplaceLine();
+				Assert.True(Rig.Pump(() => main.Modbus.OK && status.Text == "Connected", 30));
 			}
 		}
 

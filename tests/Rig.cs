@@ -70,6 +70,21 @@ rates = 400 200 100 50 20 10 5 1
 		}
 
 		/// <summary>
+		/// Takes the serial line away, as when the adapter is pulled, and puts a new one with the
+		/// instrument in its place; the instrument is stopped first.
+		/// </summary>
+		public void ReplaceLine()
+		{
+			socat.Kill();
+			socat.WaitForExit();
+			File.Delete(Path.Combine(Dir, "COM1"));
+			File.Delete(Path.Combine(Dir, "INSTRUMENT"));
+			socat = Start("socat", "pty,raw,echo=0,link=COM1 pty,raw,echo=0,link=INSTRUMENT");
+			Pump(() => File.Exists(Path.Combine(Dir, "INSTRUMENT")), 5);
+			StartInstrument();
+		}
+
+		/// <summary>
 		/// Opens the main window and waits until it polls the instrument.
 		/// </summary>
 		public frmMain Open()
