@@ -110,6 +110,10 @@ namespace DORTEVIK.Engr.Profiler.Tests
 				Func<string> live = () => main.Data.x3.ulCount[0].ToString();
 				string last = main.Data.x3.ulLastCount[0].ToString();
 				Rig.Click(bar, 1);
+				// The re-read after the start drops the link state, and the button then resyncs
+				// to live data; the data type is clicked after that.
+				rig.Settle();
+				Assert.True(Rig.Pump(() => Rig.Get<eCountState>(main, "CountButtonState") == eCountState.COUNT));
 				Assert.True(Rig.Pump(() => main.Data.x3.usCountState == 3 && shown() == live() && live() != last));
 				Rig.Click(counter, "buttonDataType");
 				Assert.Equal("Previous Data", Rig.Get<Button>(counter, "buttonDataType").Text);
