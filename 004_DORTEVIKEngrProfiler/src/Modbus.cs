@@ -465,8 +465,8 @@ namespace DORTEVIK.Engr.Profiler
                 Data.ee.usUnitId = (ushort)axModbus.get_DataWord(reg);
                 reg += 1;
 
-                // Before minor 10 this word is not part of the device layout, so it is forced to
-                // 0 and usStatus is this word, the last of the 41 read.
+                // Before minor 10 the RH set point is not part of the device layout, so it is
+                // forced to 0 and usStatus is the word at this index, the last of the 41 read.
                 if (Data.Minor < 10)
                 {
                     Data.ee.usRHSetPt = 0;
