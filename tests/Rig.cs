@@ -52,8 +52,7 @@ rates = 400 200 100 50 20 10 5 1
 			Directory.CreateDirectory(Path.GetDirectoryName(SettingsFile));
 			File.Delete(SettingsFile);
 			File.WriteAllText(Path.Combine(Dir, "values.txt"), Values + values);
-			socat = Start("socat", "pty,raw,echo=0,link=COM1 pty,raw,echo=0,link=INSTRUMENT");
-			Pump(() => File.Exists(Path.Combine(Dir, "INSTRUMENT")), 5);
+			StartLine();
 			Environment.CurrentDirectory = Dir;
 			StartInstrument();
 		}
@@ -79,9 +78,14 @@ rates = 400 200 100 50 20 10 5 1
 			socat.WaitForExit();
 			File.Delete(Path.Combine(Dir, "COM1"));
 			File.Delete(Path.Combine(Dir, "INSTRUMENT"));
+			StartLine();
+			StartInstrument();
+		}
+
+		private void StartLine()
+		{
 			socat = Start("socat", "pty,raw,echo=0,link=COM1 pty,raw,echo=0,link=INSTRUMENT");
 			Pump(() => File.Exists(Path.Combine(Dir, "INSTRUMENT")), 5);
-			StartInstrument();
 		}
 
 		/// <summary>
