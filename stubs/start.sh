@@ -9,7 +9,7 @@ here=$(cd "$(dirname "$0")" && pwd)
 values=$(realpath "${1:-$here/instrument.txt}")
 dotnet build "$here/../ProfilerUtility.slnx" -nologo -v q
 shim="$here/bin/libptyshim.so"
-cd "$here/../004_DORTEVIKEngrProfiler/bin/Debug/net48"
+cd "$here/../DORTEVIK.Engr.Profiler/bin/Debug/net48"
 socat pty,raw,echo=0,link=COM1 pty,raw,echo=0,link=INSTRUMENT &
 socat_pid=$!
 instrument_pid=
