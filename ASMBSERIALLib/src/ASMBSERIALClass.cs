@@ -440,7 +440,7 @@ namespace ASMBSERIALLib
         ///The dispatch identifier is: <p style='margin-top: 0;margin-bottom:0'>-550
         ///</summary>
         [DispId(-550)]
-        [TypeLibFunc(((short)(64)))]
+        [TypeLibFunc(TypeLibFuncFlags.FHidden)]
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         public virtual extern void Refresh();
         

@@ -37,7 +37,7 @@ namespace ASMBSERIALLib
 	/// <summary>
 	/// Represents the [default] interface of DAsmbSerial.
 	/// </summary>
-	[ComImport, TypeLibType((short)0x1010), Guid("DF65CC64-B7D7-11D3-BF4A-00805F9A6AD8"), InterfaceType((short)2)]
+	[ComImport, TypeLibType(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable), Guid("DF65CC64-B7D7-11D3-BF4A-00805F9A6AD8"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
 	public interface _DASMBSERIAL
 	{
 		#region _DASMBSERIAL Methods
@@ -326,7 +326,7 @@ namespace ASMBSERIALLib
 	/// <summary>
 	/// Represents the source interface of DAsmbSerial that sinks events.
 	/// </summary>
-	[ComImport, Guid("DF65CC65-B7D7-11D3-BF4A-00805F9A6AD8"), TypeLibType((short)0x1000), InterfaceType((short)2)]
+	[ComImport, Guid("DF65CC65-B7D7-11D3-BF4A-00805F9A6AD8"), TypeLibType(TypeLibTypeFlags.FDispatchable), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
 	public interface _DASMBSERIALEvents
 	{
 		#region _DASMBSERIALEvents Methods

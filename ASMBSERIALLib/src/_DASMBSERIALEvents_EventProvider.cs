@@ -5,8 +5,7 @@ using System.Runtime.InteropServices;
 /// <summary>
 /// These values arrive as the EventType argument of each handler.
 /// </summary>
-[Guid("65CC65E0-D7B7-11D3-BF4A-0080" +
-    "5F9A6AD8")]
+[Guid("65CC65E0-D7B7-11D3-BF4A-00805F9A6AD8")]
 public enum TEventTypes : int
 {
 
@@ -26,10 +25,9 @@ public enum TEventTypes : int
     /// accessors from being exposed to COM.
     /// </summary>
     [ComImport()]
-    [Guid("65CC65E1-D7B7-11D3-BF4A-0080" +
-        "5F9A6AD8")]
-    [InterfaceType(((short)(ComInterfaceType.InterfaceIsIDispatch)))]
-    [TypeLibType(((short)(TypeLibTypeFlags.FDispatchable)))]
+    [Guid("65CC65E1-D7B7-11D3-BF4A-00805F9A6AD8")]
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    [TypeLibType(TypeLibTypeFlags.FDispatchable)]
     internal interface _DASMBSERIALEvents_Event
     {
         /// <summary>
@@ -117,7 +115,7 @@ public enum TEventTypes : int
             // FindConnectionPoint reports failure by throwing. The fields then keep their previous
             // values and the caller's add fails.
             m_ConnectionPointContainer.FindConnectionPoint(ref oIID, out oConnectionPoint);
-            m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)oConnectionPoint);
+            m_ConnectionPoint = oConnectionPoint;
             m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
 
