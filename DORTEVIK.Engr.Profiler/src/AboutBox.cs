@@ -125,7 +125,7 @@ namespace DORTEVIK.Engr.Profiler
     }
 
 		/// <summary>
-		/// Returns an empty string when ee.Firmware is empty. Otherwise bit 0x0004 of usConfig
+		/// Returns an empty string when ee.Firmware is empty. Otherwise the SHEATH bit of usConfig
 		/// picks "9722" over "9720", giving for example "9722, " followed by the firmware text.
 		/// </summary>
 		private string Firmware (Data Data)
@@ -134,7 +134,7 @@ namespace DORTEVIK.Engr.Profiler
 
 			if (Data.ee.Firmware != "")
 			{
-				if ((Data.ee.usConfig & 0x0004) == 0x0004) Return = "9722";
+				if ((Data.ee.usConfig & (ushort)Data.Config.SHEATH) == (ushort)Data.Config.SHEATH) Return = "9722";
 				else Return += "9720";
 
 				Return += ", ";

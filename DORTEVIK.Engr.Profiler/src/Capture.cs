@@ -48,15 +48,15 @@ namespace DORTEVIK.Engr.Profiler
         }
 
         /// <summary>
-        /// Called on every timer tick: a count state leaving 3 means the last-sample block holds
-        /// the sample just finished.
+        /// Called on every timer tick: a count state leaving COUNT means the last-sample block
+        /// holds the sample just finished.
         /// </summary>
         public void Do(bool linkOk)
         {
             if (!linkOk)
                 return;
 
-            bool counting = (data.x3.usCountState == 3);
+            bool counting = ((en.State)data.x3.usCountState == en.State.COUNT);
             if (On && bCounting && !counting)
             {
                 WriteSample();

@@ -24,7 +24,7 @@ namespace DORTEVIK.Engr.Profiler
         public void Init()
         {
             ds.Counter.Clear();
-            for (byte i = 0; i < 8; i++)
+            for (byte i = 0; i < Data.N_CHAN; i++)
             {
                 Dataset1.CounterRow row = ds.Counter.NewCounterRow();
                 row.Chan = i + 1;
@@ -39,7 +39,7 @@ namespace DORTEVIK.Engr.Profiler
         {
             // Eight slots to match the eight rows made in Init; Update indexes ds.Counter by
             // position, so Init must have run first.
-            uint[] n = new uint[8];
+            uint[] n = new uint[Data.N_CHAN];
             // True reads the last sample's counts and volume, false the current one.
             if (DataType)
             {

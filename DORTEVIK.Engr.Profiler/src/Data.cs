@@ -155,8 +155,8 @@ namespace DORTEVIK.Engr.Profiler
 				Size2Float(ref flSize, usSize, usConfig);
 				// The PWM level as a percent of 65535; the IOP level in volts on a 12-bit 0-4095
 				// scale over 5 V.
-				flPWM = (float) 100.0 * usPWM / (float) 65535.0;
-				flIOP = (float) 5.0 * usIOP / (float) 4095.0;
+				flPWM = 100.0f * usPWM / 65535.0f;
+				flIOP = 5.0f * usIOP / 4095.0f;
 			}
 		};
 
@@ -213,7 +213,7 @@ namespace DORTEVIK.Engr.Profiler
 			foreach( ushort iDac in ucDac )
 			{
 				// Full scale 65535 maps to 5 V; e.g. 32768 gives about 2.5 V.
-				flVolt[i] = (float) 5.0 * (iDac + (float) 0.000038147555) / (float) 65535.0;
+				flVolt[i] = 5.0f * (iDac + 0.000038147555f) / 65535.0f;
 				i++;
 			}
 		}
@@ -223,10 +223,9 @@ namespace DORTEVIK.Engr.Profiler
 			ushort i = 0;
 			foreach( float iV in flVolt )
 			{
-				float dac = (float) iV;
 				// This is the inverse of Dac2Volts. The cast truncates, and values above 5 V
 				// overflow the ushort.
-				ucDac[i] = (ushort) ((float) 65535.0 * (dac + (float) 0.000038147555) / (float) 5.0);
+				ucDac[i] = (ushort) (65535.0f * (iV + 0.000038147555f) / 5.0f);
 				i++;
 			}
 		}
@@ -234,17 +233,17 @@ namespace DORTEVIK.Engr.Profiler
 		public static void Size2Float(ref float[] flSize, ushort[] ucSize, ushort usConfig)
 		{
 			ushort i = 0;
-			float bias = (float) 0.00001;
-			float Scale = (float) 10.0;
+			float bias = 0.00001f;
+			float Scale = 10.0f;
 			// With PREC_2 set, sizes are stored in hundredths of a micrometre, otherwise in
 			// tenths; e.g. 3 gives 0.3 or 0.03.
 			if ((usConfig & (ushort) Data.Config.PREC_2) == (ushort) Data.Config.PREC_2)
 			{
-				Scale = (float) 100.0;
+				Scale = 100.0f;
 			}
 			foreach( ushort iSize in ucSize )
 			{
-				flSize[i] = (float) (iSize + bias) / Scale;
+				flSize[i] = (iSize + bias) / Scale;
 				i++;
 			}
 		}
@@ -252,18 +251,17 @@ namespace DORTEVIK.Engr.Profiler
 		public static void Size2Short(ref ushort[] ucSize, float[] flSize, ushort usConfig)
 		{
 			ushort i = 0;
-			float bias = (float) 0.00001;
-			float Scale = (float) 10;
+			float bias = 0.00001f;
+			float Scale = 10f;
 			if ((usConfig & (ushort) Data.Config.PREC_2) == (ushort) Data.Config.PREC_2)
 			{
-				Scale = (float) 100.0;
+				Scale = 100.0f;
 			}
 			foreach( float iSize in flSize )
 			{
-				float size = (float) iSize;
 				// The small bias keeps values like 0.3 * 10 from truncating to 2 when the float
 				// lands just below 3.
-				ucSize[i] = (ushort) ((size + bias) * Scale);
+				ucSize[i] = (ushort) ((iSize + bias) * Scale);
 				i++;
 			}
 		}
@@ -271,12 +269,12 @@ namespace DORTEVIK.Engr.Profiler
 		public static void SplineSize2Float(ref float[] flSize, ushort[] ucSize)
 		{
 			ushort i = 0;
-			float bias = (float) 0.00001;
-			float Scale = (float) 1000.0;
+			float bias = 0.00001f;
+			float Scale = 1000.0f;
 			foreach( ushort iSize in ucSize )
 			{
 				// Stored in thousandths; e.g. 500 gives 0.5 um.
-				flSize[i] = (float) iSize/ Scale + bias;
+				flSize[i] = iSize / Scale + bias;
 				i++;
 			}
 		}
@@ -286,12 +284,11 @@ namespace DORTEVIK.Engr.Profiler
 			ushort i = 0;
 			// Adding 0.0005 rounds to the nearest thousandth before truncation, e.g. 0.4996 gives
 			// 500.
-			float bias = (float) 0.0005;
-			float Scale = (float) 1000;
+			float bias = 0.0005f;
+			float Scale = 1000f;
 			foreach( float iSize in flSize )
 			{
-				float size = (float) iSize;
-				ucSize[i] = (ushort) ((size + bias) * Scale);
+				ucSize[i] = (ushort) ((iSize + bias) * Scale);
 				i++;
 			}
 		}
@@ -301,14 +298,14 @@ namespace DORTEVIK.Engr.Profiler
 			float divisor;
 			switch (CountVol)
 			{
-				case Units.eCountVol.Counts: divisor = (float) 1.0; break;
+				case Units.eCountVol.Counts: divisor = 1.0f; break;
 				case Units.eCountVol.L:      divisor = SampleVolume; break;
 				// Counts per litre divided by a volume in m3: e.g. 2.83 L is 0.00283 m3, so counts
 				// scale up by 1000.
 				case Units.eCountVol.m3:     divisor = SampleVolume / 1000; break;
 				// One cubic foot is 28.31684 L.
 				case Units.eCountVol.ft3:    divisor = SampleVolume / 28.31684f; break;
-				default: divisor = (float) 1.0; break;
+				default: divisor = 1.0f; break;
 			}
 
 			ushort i = 0;
@@ -316,7 +313,7 @@ namespace DORTEVIK.Engr.Profiler
 			{
 				// Rounds to the nearest whole count. With no volume drawn yet (SampleVolume 0) the
 				// concentration is 0.
-				conc[i] = (divisor == 0) ? 0 : (uint) ((float) 0.5 + (float) iC / divisor);
+				conc[i] = (divisor == 0) ? 0 : (uint) (0.5f + iC / divisor);
 				i++;
 			}
 		}

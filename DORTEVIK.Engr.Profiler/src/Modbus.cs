@@ -59,7 +59,7 @@ namespace DORTEVIK.Engr.Profiler
             axModbus.CommSettings = Baud + ",N,8,1";
             axModbus.NodeAddress = NodeAddress;
             axModbus.AutoPollEnabled = false;
-            axModbus.TimeoutTrans = (short)1000;
+            axModbus.TimeoutTrans = 1000;
             axModbus.AddressType = enumAsmbserialAddressType.ADDR_TYPE_GENERIC_0_BASED;
 
             terminal = new Terminal(Port, Baud);
@@ -84,11 +84,11 @@ namespace DORTEVIK.Engr.Profiler
 
             if (Data.Minor < 9)
             {
-                axModbus.MemQty = (short)121;
+                axModbus.MemQty = 121;
             }
             else
             {
-                axModbus.MemQty = (short)124;
+                axModbus.MemQty = 124;
             }
 
             axModbus.Refresh2();
@@ -110,11 +110,11 @@ namespace DORTEVIK.Engr.Profiler
                 reg = 0x0000;
 
                 // Read Calibration Coefficients
-                for (i = 0; i < 8; i++)
+                for (i = 0; i < N_CHAN; i++)
                 {
                     for (j = 0; j < 4; j++)
                     {
-                        Data.x3.flCoeff[i, j] = (float)axModbus.get_DataFloat(reg);
+                        Data.x3.flCoeff[i, j] = axModbus.get_DataFloat(reg);
                         reg += 1;
                     }
                 }
@@ -123,7 +123,7 @@ namespace DORTEVIK.Engr.Profiler
                 reg += 1;
 
                 // Read Particle Counts
-                for (i = 0; i < 8; i++)
+                for (i = 0; i < N_CHAN; i++)
                 {
                     Data.x3.ulCount[i] = (uint)axModbus.get_DataLong(reg);
                     reg += 1;
@@ -142,10 +142,10 @@ namespace DORTEVIK.Engr.Profiler
                 // Read IOP, Light, Laser Time, Pump  Time
                 reg = 0x002a;
 
-                Data.x3.flIOP = (float)axModbus.get_DataFloat(reg);
+                Data.x3.flIOP = axModbus.get_DataFloat(reg);
                 reg += 1;
 
-                Data.x3.flLight = (float)axModbus.get_DataFloat(reg);
+                Data.x3.flLight = axModbus.get_DataFloat(reg);
                 reg += 1;
 
                 Data.x3.ulLaserTime = (uint)axModbus.get_DataLong(reg);
@@ -154,29 +154,29 @@ namespace DORTEVIK.Engr.Profiler
                 Data.x3.ulPumpTime = (uint)axModbus.get_DataLong(reg);
                 reg += 1;
 
-                Data.x3.flFlow = (float)axModbus.get_DataFloat(reg);
+                Data.x3.flFlow = axModbus.get_DataFloat(reg);
                 reg += 1;
 
-                Data.x3.flTemp = (float)axModbus.get_DataFloat(reg);
+                Data.x3.flTemp = axModbus.get_DataFloat(reg);
                 reg += 1;
 
-                Data.x3.flPres = (float)axModbus.get_DataFloat(reg);
+                Data.x3.flPres = axModbus.get_DataFloat(reg);
                 reg += 1;
 
-                Data.x3.flVol = (float)axModbus.get_DataFloat(reg); 
+                Data.x3.flVol = axModbus.get_DataFloat(reg); 
                 reg += 1;
 
 
                 Data.x3.ulLastTime = (uint)axModbus.get_DataLong(reg);
                 reg += 1;
 
-                for (i = 0; i < 8; i++)
+                for (i = 0; i < N_CHAN; i++)
                 {
                     Data.x3.ulLastCount[i] = (uint)axModbus.get_DataLong(reg);
                     reg += 1;
                 }
 
-                Data.x3.flLastVol = (float)axModbus.get_DataFloat(reg);
+                Data.x3.flLastVol = axModbus.get_DataFloat(reg);
 
                 // Word 120 follows flLastVol at long 59 (words 118..119); 121 registers cover
                 // exactly up to here.
@@ -193,7 +193,7 @@ namespace DORTEVIK.Engr.Profiler
                 {
                     // Float 61 = words 122..123, which is why firmware minor 9 and later requests
                     // 124 registers instead of 121.
-                    Data.x3.flRH = (float)axModbus.get_DataFloat((short)61);
+                    Data.x3.flRH = axModbus.get_DataFloat(61);
                 }
             }
         }
@@ -210,11 +210,11 @@ namespace DORTEVIK.Engr.Profiler
 
             if (Data.Minor < 9)
             {
-                axModbus.MemQty = (short)57;
+                axModbus.MemQty = 57;
             }
             else
             {
-                axModbus.MemQty = (short)60;
+                axModbus.MemQty = 60;
             }
             
 
@@ -235,7 +235,7 @@ namespace DORTEVIK.Engr.Profiler
                 Data.x3.ulRemainingTics = (uint)axModbus.get_DataLong(0);
 
                 // Read Particle Counts
-                for (i = 0; i < 8; i++)
+                for (i = 0; i < N_CHAN; i++)
                 {
                     Data.x3.ulCount[i] = (uint)axModbus.get_DataLong((short)(i + 1));
                 }
@@ -252,10 +252,10 @@ namespace DORTEVIK.Engr.Profiler
                 // Read IOP, Light, Laser Time, Pump  Time
                 reg = 0x000a;
                 
-                Data.x3.flIOP = (float)axModbus.get_DataFloat(reg);
+                Data.x3.flIOP = axModbus.get_DataFloat(reg);
                 reg += 1;
 
-                Data.x3.flLight = (float)axModbus.get_DataFloat(reg);
+                Data.x3.flLight = axModbus.get_DataFloat(reg);
                 reg += 1;
 
                 Data.x3.ulLaserTime = (uint)axModbus.get_DataLong(reg);
@@ -264,29 +264,29 @@ namespace DORTEVIK.Engr.Profiler
                 Data.x3.ulPumpTime = (uint)axModbus.get_DataLong(reg);
                 reg += 1;
 
-                Data.x3.flFlow = (float)axModbus.get_DataFloat(reg);
+                Data.x3.flFlow = axModbus.get_DataFloat(reg);
                 reg += 1;
 
-                Data.x3.flTemp = (float)axModbus.get_DataFloat(reg);
+                Data.x3.flTemp = axModbus.get_DataFloat(reg);
                 reg += 1;
 
-                Data.x3.flPres = (float)axModbus.get_DataFloat(reg);
+                Data.x3.flPres = axModbus.get_DataFloat(reg);
                 reg += 1;
 
-                Data.x3.flVol = (float)axModbus.get_DataFloat(reg); 
+                Data.x3.flVol = axModbus.get_DataFloat(reg); 
                 reg += 1;
 
 
                 Data.x3.ulLastTime = (uint)axModbus.get_DataLong(reg);
                 reg += 1;
 
-                for (i = 0; i < 8; i++)
+                for (i = 0; i < N_CHAN; i++)
                 {
                     Data.x3.ulLastCount[i] = (uint)axModbus.get_DataLong(reg);
                     reg += 1;
                 }
 
-                Data.x3.flLastVol = (float)axModbus.get_DataFloat(reg);
+                Data.x3.flLastVol = axModbus.get_DataFloat(reg);
 
                 // Word 56 = 120 - 64; 57 registers end here, and float 29 (words 58..59) needs the
                 // 60-register request.
@@ -301,7 +301,7 @@ namespace DORTEVIK.Engr.Profiler
                 }
                 else
                 {
-                    Data.x3.flRH = (float)axModbus.get_DataFloat((short)29);
+                    Data.x3.flRH = axModbus.get_DataFloat(29);
                 }
             }
         }
@@ -314,7 +314,7 @@ namespace DORTEVIK.Engr.Profiler
         {
             axModbus.Function = enumAsmbserialFunction.FUNC_MB_READ_HOLDING_REGISTERS;
             axModbus.MemStart = "4096";
-            axModbus.MemQty = (short)10;
+            axModbus.MemQty = 10;
 
             axModbus.Refresh2();
         }
@@ -355,11 +355,11 @@ namespace DORTEVIK.Engr.Profiler
 
             if (Data.Minor < 10)
             {
-                axModbus.MemQty = (short)41;
+                axModbus.MemQty = 41;
             }
             else
             {
-                axModbus.MemQty = (short)42;
+                axModbus.MemQty = 42;
             }
 
             axModbus.Refresh2();
@@ -419,7 +419,7 @@ namespace DORTEVIK.Engr.Profiler
                 Data.ee.usFlowMode = (ushort)axModbus.get_DataWord(reg);
                 reg += 1;
 
-                for (i = 0; i < 8; i++)
+                for (i = 0; i < N_CHAN; i++)
                 {
                     Data.ee.usSize[i] = (ushort)axModbus.get_DataWord(reg);
                     reg += 1;
@@ -428,7 +428,7 @@ namespace DORTEVIK.Engr.Profiler
 
                 reg = 13;
 
-                Data.ee.flFlowSetPt = (float)axModbus.get_DataFloat(reg); 
+                Data.ee.flFlowSetPt = axModbus.get_DataFloat(reg); 
             
 
                 reg = 28;
@@ -442,13 +442,13 @@ namespace DORTEVIK.Engr.Profiler
                 // Floats 15..17 = words 30..35, after the gains at words 28..29.
                 reg = 15;
 
-                Data.ee.flFlowOffset = (float)axModbus.get_DataFloat(reg); 
+                Data.ee.flFlowOffset = axModbus.get_DataFloat(reg); 
                 reg += 1;
 
-                Data.ee.flStdPress = (float)axModbus.get_DataFloat(reg); 
+                Data.ee.flStdPress = axModbus.get_DataFloat(reg); 
                 reg += 1;
 
-                Data.ee.flStdTemp = (float)axModbus.get_DataFloat(reg); 
+                Data.ee.flStdTemp = axModbus.get_DataFloat(reg); 
 
 
                 reg = 36;
@@ -497,11 +497,11 @@ namespace DORTEVIK.Engr.Profiler
 
             if (Data.Minor < 10)
             {
-                axModbus.MemQty = (short)31;
+                axModbus.MemQty = 31;
             }
             else
             {
-                axModbus.MemQty = (short)32;
+                axModbus.MemQty = 32;
             }
             
 
@@ -534,7 +534,7 @@ namespace DORTEVIK.Engr.Profiler
             axModbus.set_DataWord(reg, (short)Data.ee.usFlowMode);
             reg += 1;
 
-            for (ushort i = 0; i < 8; i++)
+            for (ushort i = 0; i < N_CHAN; i++)
             {
                 axModbus.set_DataWord(reg, (short)Data.ee.usSize[i]);
                 reg += 1;
@@ -543,7 +543,7 @@ namespace DORTEVIK.Engr.Profiler
 
             reg = 8;
 
-            axModbus.set_DataFloat(reg, (float)Data.ee.flFlowSetPt); 
+            axModbus.set_DataFloat(reg, Data.ee.flFlowSetPt); 
         
 
             reg = 18;
@@ -557,13 +557,13 @@ namespace DORTEVIK.Engr.Profiler
             
             reg = 10;
 
-            axModbus.set_DataFloat(reg, (float)Data.ee.flFlowOffset); 
+            axModbus.set_DataFloat(reg, Data.ee.flFlowOffset); 
             reg += 1;
 
-            axModbus.set_DataFloat(reg, (float)Data.ee.flStdPress); 
+            axModbus.set_DataFloat(reg, Data.ee.flStdPress); 
             reg += 1;
 
-            axModbus.set_DataFloat(reg, (float)Data.ee.flStdTemp); 
+            axModbus.set_DataFloat(reg, Data.ee.flStdTemp); 
 
 
             reg = 26;
@@ -601,7 +601,7 @@ namespace DORTEVIK.Engr.Profiler
         {
             axModbus.Function = enumAsmbserialFunction.FUNC_MB_READ_HOLDING_REGISTERS;
             axModbus.MemStart = "5376";
-            axModbus.MemQty = (short)25;
+            axModbus.MemQty = 25;
 
             axModbus.Refresh2();
         }
@@ -618,20 +618,20 @@ namespace DORTEVIK.Engr.Profiler
             if (axModbus.Result == SUCCESS)
             {
                 addr = 0;
-                for (i = 0; i < 8; i++)
+                for (i = 0; i < N_CHAN; i++)
                 {
                     Data.spline.usSplineSize[i] = (ushort)axModbus.get_DataWord(addr);
                     addr += 1;
                 }
 
                 addr = 4;
-                for (i = 0; i < 8; i++)
+                for (i = 0; i < N_CHAN; i++)
                 {
-                    Data.spline.flSplineThres[i] = (float)axModbus.get_DataFloat(addr);
+                    Data.spline.flSplineThres[i] = axModbus.get_DataFloat(addr);
                     addr += 1;
                 }
 
-                Data.spline.usStatus = (ushort)axModbus.get_DataWord((short)24);
+                Data.spline.usStatus = (ushort)axModbus.get_DataWord(24);
             }
         }
 
@@ -646,17 +646,17 @@ namespace DORTEVIK.Engr.Profiler
 
             axModbus.Function = enumAsmbserialFunction.FUNC_MB_PRESET_MULTIPLE_REGISTERS;
             axModbus.MemStart = "5376";
-            axModbus.MemQty = (short)24;
+            axModbus.MemQty = 24;
 
             addr = 0;
-            for (i = 0; i < 8; i++)
+            for (i = 0; i < N_CHAN; i++)
             {
                 axModbus.set_DataWord(addr, (short)Data.spline.usSplineSize[i]);
                 addr += 1;
             }
 
             addr = 4;
-            for (i = 0; i < 8; i++)
+            for (i = 0; i < N_CHAN; i++)
             {
                 axModbus.set_DataFloat(addr, Data.spline.flSplineThres[i]);
                 addr += 1;
@@ -674,7 +674,7 @@ namespace DORTEVIK.Engr.Profiler
         {
             axModbus.Function = enumAsmbserialFunction.FUNC_MB_READ_HOLDING_REGISTERS;
             axModbus.MemStart = "12288";
-            axModbus.MemQty = (short)11;
+            axModbus.MemQty = 11;
 
             axModbus.Refresh2();
         }
@@ -689,7 +689,7 @@ namespace DORTEVIK.Engr.Profiler
 
             if (axModbus.Result == SUCCESS)
             {
-                for (int i = 0; i < 8; i++)
+                for (int i = 0; i < N_CHAN; i++)
                 {
                     Data.x4.usDAC[i] = (ushort)axModbus.get_DataWord(index);
                     index += 1;
@@ -712,9 +712,9 @@ namespace DORTEVIK.Engr.Profiler
 
             axModbus.Function = enumAsmbserialFunction.FUNC_MB_PRESET_MULTIPLE_REGISTERS;
             axModbus.MemStart = "12288";
-            axModbus.MemQty = (short)(11);
+            axModbus.MemQty = 11;
 
-            for (int i = 0; i < 8; i++)
+            for (int i = 0; i < N_CHAN; i++)
             {
                 axModbus.set_DataWord(index, (short)Data.x4.usDAC[i]);
                 index += 1;
@@ -740,10 +740,10 @@ namespace DORTEVIK.Engr.Profiler
         {
             axModbus.Function = enumAsmbserialFunction.FUNC_MB_PRESET_MULTIPLE_REGISTERS;
             axModbus.MemStart = "12297";
-            axModbus.MemQty = (short)(1);
+            axModbus.MemQty = 1;
 
             Data.x4.usPassword = 7111;
-            axModbus.set_DataWord((short)(0), (short)(Data.x4.usPassword));
+            axModbus.set_DataWord(0, (short)Data.x4.usPassword);
             axModbus.Refresh2();
         }
 
@@ -754,10 +754,10 @@ namespace DORTEVIK.Engr.Profiler
         {
             axModbus.Function = enumAsmbserialFunction.FUNC_MB_PRESET_MULTIPLE_REGISTERS;
             axModbus.MemStart = "12298";
-            axModbus.MemQty = (short)(1);
+            axModbus.MemQty = 1;
 
             Data.x4.usClearEEStatus = 1;
-            axModbus.set_DataWord((short)(0), (short)(Data.x4.usClearEEStatus));
+            axModbus.set_DataWord(0, (short)Data.x4.usClearEEStatus);
             axModbus.Refresh2();
         }
         #endregion
@@ -768,7 +768,7 @@ namespace DORTEVIK.Engr.Profiler
         {
             axModbus.Function = enumAsmbserialFunction.FUNC_MB_READ_HOLDING_REGISTERS;
             axModbus.MemStart = "8192";
-            axModbus.MemQty = (short)4;
+            axModbus.MemQty = 4;
 
             axModbus.Refresh2();
         }
@@ -794,10 +794,10 @@ namespace DORTEVIK.Engr.Profiler
         {
             axModbus.Function = enumAsmbserialFunction.FUNC_MB_PRESET_MULTIPLE_REGISTERS;
             axModbus.MemStart = "8192";
-            axModbus.MemQty = (short)(4);
+            axModbus.MemQty = 4;
 
-            axModbus.set_DataLong((short)(0), (int)Data.timers.ulLaserTime);
-            axModbus.set_DataLong((short)(1), (int)Data.timers.ulPumpTime);
+            axModbus.set_DataLong(0, (int)Data.timers.ulLaserTime);
+            axModbus.set_DataLong(1, (int)Data.timers.ulPumpTime);
 
             axModbus.Refresh2();
         }

@@ -156,7 +156,7 @@ namespace DORTEVIK.Engr.Profiler
             switch ((en.Flow)data.ee.usFlowMode)
             {
                 case en.Flow.MANUAL:
-                	if ((data.ee.usConfig & 512) == 512)
+                	if ((data.ee.usConfig & (ushort) Data.Config.REPORT_TEMP) == (ushort) Data.Config.REPORT_TEMP)
                 	{
 	                    row = ds.Operation.NewOperationRow();
     	                row.Name = "Temperature";
@@ -164,7 +164,7 @@ namespace DORTEVIK.Engr.Profiler
             	        row.Units  = "";
                 	    ds.Operation.AddOperationRow(row);
                 	}
-                	if ((data.ee.usConfig & 1024) == 1024)
+                	if ((data.ee.usConfig & (ushort) Data.Config.REPORT_PRES) == (ushort) Data.Config.REPORT_PRES)
                 	{
 	                    row = ds.Operation.NewOperationRow();
     	                row.Name = "Pressure";
@@ -172,7 +172,7 @@ namespace DORTEVIK.Engr.Profiler
             	        row.Units  = "";
                 	    ds.Operation.AddOperationRow(row);
                 	}
-                	if ((data.ee.usConfig & 256) == 256)
+                	if ((data.ee.usConfig & (ushort) Data.Config.REPORT_FLOW) == (ushort) Data.Config.REPORT_FLOW)
                 	{
 	                    row = ds.Operation.NewOperationRow();
     	                row.Name = "Flow Rate";
@@ -182,7 +182,7 @@ namespace DORTEVIK.Engr.Profiler
                 	}
                     break;
                 case en.Flow.STANDARD:
-                	if ((data.ee.usConfig & 512) == 512)
+                	if ((data.ee.usConfig & (ushort) Data.Config.REPORT_TEMP) == (ushort) Data.Config.REPORT_TEMP)
                 	{
 	                    row = ds.Operation.NewOperationRow();
     	                row.Name = "Temperature";
@@ -190,7 +190,7 @@ namespace DORTEVIK.Engr.Profiler
             	        row.Units  = "";
                 	    ds.Operation.AddOperationRow(row);
                 	}
-                	if ((data.ee.usConfig & 1024) == 1024)
+                	if ((data.ee.usConfig & (ushort) Data.Config.REPORT_PRES) == (ushort) Data.Config.REPORT_PRES)
                 	{
 	                    row = ds.Operation.NewOperationRow();
     	                row.Name = "Pressure";
@@ -198,7 +198,7 @@ namespace DORTEVIK.Engr.Profiler
             	        row.Units  = "";
                 	    ds.Operation.AddOperationRow(row);
                 	}
-	                // Standard mode always shows flow rate, in slpm, regardless of bit 256.
+	                // Standard mode always shows flow rate, in slpm, regardless of REPORT_FLOW.
 	                row = ds.Operation.NewOperationRow();
     	            row.Name = "Flow Rate";
         	        row.Value = "";
@@ -212,10 +212,10 @@ namespace DORTEVIK.Engr.Profiler
                     row.Value = "";
                     row.Units = "";
                     ds.Operation.AddOperationRow(row);
-                	// In actual mode pressure is shown when either bit 1 or bit 1024 is set; the
+                	// In actual mode pressure is shown when either PRES or REPORT_PRES is set; the
                 	// non-short-circuit | evaluates both tests, which is harmless here.
-                	if (( (data.ee.usConfig & 1) == 1) 
-                	    | ( (data.ee.usConfig & 1024) == 1024) )
+                	if (( (data.ee.usConfig & (ushort) Data.Config.PRES) == (ushort) Data.Config.PRES) 
+                	    | ( (data.ee.usConfig & (ushort) Data.Config.REPORT_PRES) == (ushort) Data.Config.REPORT_PRES) )
                 	{
 	                    row = ds.Operation.NewOperationRow();
     	                row.Name = "Pressure";
@@ -230,7 +230,7 @@ namespace DORTEVIK.Engr.Profiler
                 	ds.Operation.AddOperationRow(row);
                     break;
              }
-            // The RH row exists only when Minor is 9 or more and bit 2048 is set; bIsRH records
+            // The RH row exists only when Minor is 9 or more and REPORT_RH is set; bIsRH records
             // that so Update knows the row is there.
             if(data.Minor < 9)
             {
@@ -239,7 +239,7 @@ namespace DORTEVIK.Engr.Profiler
             else
             {
   	            
-  		        if ((data.ee.usConfig & 2048) == 2048)
+  		        if ((data.ee.usConfig & (ushort) Data.Config.REPORT_RH) == (ushort) Data.Config.REPORT_RH)
     	        {
                     row = ds.Operation.NewOperationRow();
     	            row.Name = "RH";
@@ -276,7 +276,7 @@ namespace DORTEVIK.Engr.Profiler
             switch ((en.Flow)data.ee.usFlowMode)
             {
                case en.Flow.MANUAL:
-                	if ((data.ee.usConfig & 512) == 512)
+                	if ((data.ee.usConfig & (ushort) Data.Config.REPORT_TEMP) == (ushort) Data.Config.REPORT_TEMP)
                 	{
                         // The display unit is set again on every update so a change to the user's
                         // units takes effect at the next refresh.
@@ -286,7 +286,7 @@ namespace DORTEVIK.Engr.Profiler
                 	    ds.Operation[index].Units = tTemp.Unit;
                 		index++;
                 	}
-                	if ((data.ee.usConfig & 1024) == 1024)
+                	if ((data.ee.usConfig & (ushort) Data.Config.REPORT_PRES) == (ushort) Data.Config.REPORT_PRES)
                 	{
                        
                         tPres.DisplayUnit = units.Pres;
@@ -295,7 +295,7 @@ namespace DORTEVIK.Engr.Profiler
                 	    ds.Operation[index].Units = tPres.Unit;
                 		index++;
                 	}
-                	if ((data.ee.usConfig & 256) == 256)
+                	if ((data.ee.usConfig & (ushort) Data.Config.REPORT_FLOW) == (ushort) Data.Config.REPORT_FLOW)
                 	{
                         // Flow is shown with one decimal, e.g. 2.345 becomes "2.3"; its unit stays
                         // as set by Init.
@@ -304,7 +304,7 @@ namespace DORTEVIK.Engr.Profiler
                 	}
                     break;
                 case en.Flow.STANDARD:
-                	if ((data.ee.usConfig & 512) == 512)
+                	if ((data.ee.usConfig & (ushort) Data.Config.REPORT_TEMP) == (ushort) Data.Config.REPORT_TEMP)
                 	{
                         tTemp.DisplayUnit = units.Temp;
                         tTemp.BaseReading = data.x3.flTemp;
@@ -312,7 +312,7 @@ namespace DORTEVIK.Engr.Profiler
                 	    ds.Operation[index].Units = tTemp.Unit;
                 	    index++;
                 	}
-                	if ((data.ee.usConfig & 1024) == 1024)
+                	if ((data.ee.usConfig & (ushort) Data.Config.REPORT_PRES) == (ushort) Data.Config.REPORT_PRES)
                 	{
                         tPres.DisplayUnit = units.Pres;
                         tPres.BaseReading = data.x3.flPres;
@@ -329,8 +329,8 @@ namespace DORTEVIK.Engr.Profiler
                     ds.Operation[index].Value = tTemp.Reading;
                     ds.Operation[index].Units = tTemp.Unit;
                     index++;
-	                if (( (data.ee.usConfig & 1) == 1) 
-	                	| ( (data.ee.usConfig & 1024) == 1024) )
+	                if (( (data.ee.usConfig & (ushort) Data.Config.PRES) == (ushort) Data.Config.PRES) 
+	                	| ( (data.ee.usConfig & (ushort) Data.Config.REPORT_PRES) == (ushort) Data.Config.REPORT_PRES) )
                 	{
                         tPres.DisplayUnit = units.Pres;
                         tPres.BaseReading = data.x3.flPres;
@@ -347,7 +347,7 @@ namespace DORTEVIK.Engr.Profiler
             // appends it after them.
             if (bIsRH)
             {
-                if ((data.ee.usConfig & 2048) == 2048)
+                if ((data.ee.usConfig & (ushort) Data.Config.REPORT_RH) == (ushort) Data.Config.REPORT_RH)
                 {
                     ds.Operation[index].Value = data.x3.flRH.ToString("0");
                 }

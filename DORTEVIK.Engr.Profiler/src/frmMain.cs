@@ -712,9 +712,9 @@ namespace DORTEVIK.Engr.Profiler
 					{
 						tb.Buttons[1].ImageIndex = 2;
 						CountButtonState = eCountState.START;
-						// Command 1 starts counting and 2 stops it; x4 is updated before
-						// Modbus.Update so the new command goes out on this update.
-						Data.x4.usOpCmd = 1;
+						// x4 is updated before Modbus.Update so the new command goes out on this
+						// update.
+						Data.x4.usOpCmd = (ushort)en.Command.START;
 						Counter.DataType = false;
 						ctrlPanelCounter1.FixDataTypeButton();
 					}
@@ -722,7 +722,7 @@ namespace DORTEVIK.Engr.Profiler
 					{
 						tb.Buttons[1].ImageIndex = 1;
 						CountButtonState = eCountState.STOP;
-						Data.x4.usOpCmd = 2;
+						Data.x4.usOpCmd = (ushort)en.Command.STOP;
 					}
 					Data.x4.Update();
 					Modbus.Update();
@@ -739,8 +739,8 @@ namespace DORTEVIK.Engr.Profiler
 
 		private void FixSettingsButton()
 		{
-			// Settings stay locked while capturing or while the instrument reports count state 3.
-			if (Modbus.OK && !capture.On && Data.x3.usCountState != 3)
+			// Settings stay locked while capturing or while the instrument reports COUNT.
+			if (Modbus.OK && !capture.On && (en.State)Data.x3.usCountState != en.State.COUNT)
 				tbOpSettings.Enabled = true;
 			else
 				tbOpSettings.Enabled = false;
@@ -779,22 +779,22 @@ namespace DORTEVIK.Engr.Profiler
 							break;
 						case eCountState.START :
 							// Entering WAIT bounds how long the button ignores the reported state,
-							// so a count state of 0 read just after the start command does not
+							// so a count state of NONE read just after the start command does not
 							// release the button at once.
 							TimeOut.Delay = 4000;
 							TimeOut.Reset();
 							CountButtonState = eCountState.WAIT;
 							break;
 						case eCountState.WAIT :
-							// Leaves WAIT early once the instrument reports count state 3,
-							// otherwise after the timeout.
-							if (TimeOut.IsOver() || Data.x3.usCountState == 3)
+							// Leaves WAIT early once the instrument reports COUNT, otherwise
+							// after the timeout.
+							if (TimeOut.IsOver() || (en.State)Data.x3.usCountState == en.State.COUNT)
 								CountButtonState = eCountState.COUNT;
 							break;
 						case eCountState.COUNT :
-							// A reported count state of 0 means counting ended on the instrument,
-							// so the pushed button is released to match.
-							if (Data.x3.usCountState == 0)
+							// A reported count state of NONE means counting ended on the
+							// instrument, so the pushed button is released to match.
+							if ((en.State)Data.x3.usCountState == en.State.NONE)
 							{
 								tbOpCtrl.Pushed = false;
 								tbOpCtrl.ImageIndex = 1;
@@ -878,8 +878,8 @@ namespace DORTEVIK.Engr.Profiler
 		
 		private void FixCalibrationMenu()
 		{
-			// A flow mode of 0 hides the whole Calibration menu.
-			if (Data.ee.usFlowMode == 0)
+			// Manual flow mode hides the whole Calibration menu.
+			if ((en.Flow)Data.ee.usFlowMode == en.Flow.MANUAL)
 				mCalibration.Visible = false;
 			else
 				mCalibration.Visible = true;

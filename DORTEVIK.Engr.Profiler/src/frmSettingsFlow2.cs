@@ -58,8 +58,8 @@ namespace DORTEVIK.Engr.Profiler
 			// Manual.
 			this.cboBoxFlowMode.SelectedIndex = (data.ee.usFlowMode >= 3 ? 0 : data.ee.usFlowMode);
 
-			// Bit 32 of usConfig selects the second sensor range; OK writes it back the same way.
-			if( ( data.ee.usConfig & 32 ) == 32 )
+			// FLOW_TYPE selects the second sensor range; OK writes it back the same way.
+			if( ( data.ee.usConfig & ( ushort )Data.Config.FLOW_TYPE ) == ( ushort )Data.Config.FLOW_TYPE )
 			{
 				this.cboBoxFlowSensorType.SelectedIndex = 1;
 			}
@@ -84,7 +84,7 @@ namespace DORTEVIK.Engr.Profiler
 			tPresMax.BaseReading = 110000;
 			numericTextBoxPressure.RangeMax = tPresMax.DisplayReading;
 			tPres = new tSensor("tPres", tSensor.measure_e.PRES, 2, this.units.Pres, 0);
-			tPres.BaseReading = (double)data.ee.flStdPress;
+			tPres.BaseReading = data.ee.flStdPress;
 			labelPresUnit.Text = tPres.Unit;
 			numericTextBoxPressure.MaxDecimalPlaces = tPres.Prec;
 			numericTextBoxPressure.Flags |= 512 | 48;
@@ -99,14 +99,14 @@ namespace DORTEVIK.Engr.Profiler
 			tTempMax.BaseReading = 50;
 			numericTextBoxTemperature.RangeMax = tTempMax.DisplayReading;
 			tTemp = new tSensor( "tTemp", tSensor.measure_e.TEMP, 0, units.Temp, 0 );
-			tTemp.BaseReading = ( double )data.ee.flStdTemp;
+			tTemp.BaseReading = data.ee.flStdTemp;
 			labelTempUnit.Text = tTemp.Unit;
 			numericTextBoxTemperature.MaxDecimalPlaces = tTemp.Prec;
 			numericTextBoxTemperature.Flags |= 512 | 48;
 			numericTextBoxTemperature.Double = tTemp.DisplayReading;
 
 			// Must be set before adjust_form, which reads it through adjust_pressure_panel.
-			this.chkBoxPressure.Checked = ( ( data.ee.usConfig & 1 ) == 1 );
+			this.chkBoxPressure.Checked = ( ( data.ee.usConfig & ( ushort )Data.Config.PRES ) == ( ushort )Data.Config.PRES );
 
 			adjust_form();
 		}
@@ -511,31 +511,30 @@ namespace DORTEVIK.Engr.Profiler
 		
 			if( this.cboBoxFlowSensorType.SelectedIndex == 1 )
 			{
-				data.ee.usConfig |= 32;
+				data.ee.usConfig |= ( ushort )Data.Config.FLOW_TYPE;
 			}
 			else
 			{
-				// ~32 is an int, so the result is cast back to ushort.
-				data.ee.usConfig = ( ushort )( data.ee.usConfig & ~32 );
+				// The complement is an int, so the result is cast back to ushort.
+				data.ee.usConfig = ( ushort )( data.ee.usConfig & ~( ushort )Data.Config.FLOW_TYPE );
 			}
 			// Inverse of the constructor mapping; the 0 to 100 box range keeps the result within a
 			// ushort. Example: 50% gives 32767.5, which Convert.ToUInt16 rounds to even, 32768.
 			double pump_speed = 65535 * numericTextBoxPumpSpeed.Double / 100;
 			data.ee.usPWM = System.Convert.ToUInt16( pump_speed );
 			data.ee.flStdPress = ( float )tPres.Display2Base( numericTextBoxPressure.Double );
-			// The box is read before it is cleared, so bit 0 below is written from what the user
+			// The box is read before it is cleared, so PRES below is written from what the user
 			// chose.
 			bool pressure_sensor = chkBoxPressure.Checked;
 			chkBoxPressure.Checked = false;
-			int config = data.ee.usConfig;
-			// Manual mode always clears config bit 0.
-			if( data.ee.usFlowMode == 0 )
+			// Manual mode always clears PRES.
+			if( ( en.Flow )data.ee.usFlowMode == en.Flow.MANUAL )
 			{
-				data.ee.usConfig = ( ushort )( config & ~0x0001 );
+				data.ee.usConfig = ( ushort )( data.ee.usConfig & ~( ushort )Data.Config.PRES );
 			}
 			else
 			{
-				data.ee.usConfig = ( pressure_sensor == true ) ? ( ushort )( this.data.ee.usConfig | 1 ) : ( ushort )( this.data.ee.usConfig & ~1 );
+				data.ee.usConfig = pressure_sensor ? ( ushort )( this.data.ee.usConfig | ( ushort )Data.Config.PRES ) : ( ushort )( this.data.ee.usConfig & ~( ushort )Data.Config.PRES );
 			}
 			data.ee.flStdTemp = ( float )tTemp.Display2Base( numericTextBoxTemperature.Double );
 			data.ee.Update();

@@ -123,15 +123,15 @@ namespace DORTEVIK.Engr.Profiler
 
 		private void buttonOK_Click (object sender, System.EventArgs e)
 		{
-			// The complement of a bit is a negative int constant, so unchecked is needed to cast
-			// it to ushort. ~0x0100 becomes 0xFEFF, which clears only that bit. For example,
+			// The complement of a bit is a negative constant, so unchecked is needed to cast it
+			// to ushort. ~REPORT_FLOW (0x0100) becomes 0xFEFF, which clears only that bit. For example,
 			// 0x0F04 with Flow unchecked becomes 0x0E04.
-			if (checkBoxFlow.Checked) Data.ee.usConfig |= 0x0100; else Data.ee.usConfig &= unchecked ((ushort)~0x0100);
-			if (checkBoxTemp.Checked) Data.ee.usConfig |= 0x0200; else Data.ee.usConfig &= unchecked ((ushort)~0x0200);
+			if (checkBoxFlow.Checked) Data.ee.usConfig |= (ushort)Data.Config.REPORT_FLOW; else Data.ee.usConfig &= unchecked ((ushort)~Data.Config.REPORT_FLOW);
+			if (checkBoxTemp.Checked) Data.ee.usConfig |= (ushort)Data.Config.REPORT_TEMP; else Data.ee.usConfig &= unchecked ((ushort)~Data.Config.REPORT_TEMP);
 			// checkBoxPres is hidden and forced off on load, so this line always takes the
 			// clearing branch and OK always removes the pressure bit.
-			if (checkBoxPres.Checked) Data.ee.usConfig |= 0x0400; else Data.ee.usConfig &= unchecked ((ushort)~0x0400);
-			if (checkBoxRH.Checked) Data.ee.usConfig |= 0x0800; else Data.ee.usConfig &= unchecked ((ushort)~0x0800);
+			if (checkBoxPres.Checked) Data.ee.usConfig |= (ushort)Data.Config.REPORT_PRES; else Data.ee.usConfig &= unchecked ((ushort)~Data.Config.REPORT_PRES);
+			if (checkBoxRH.Checked) Data.ee.usConfig |= (ushort)Data.Config.REPORT_RH; else Data.ee.usConfig &= unchecked ((ushort)~Data.Config.REPORT_RH);
 
       // Update runs only on OK, after all four bits are set. Cancel closes without touching
       // usConfig.
@@ -148,10 +148,10 @@ namespace DORTEVIK.Engr.Profiler
 		{
 			// Each box shows whether its bit is set, so a word of 0x0300 checks Flow and
 			// Temperature only.
-			checkBoxFlow.Checked = (Data.ee.usConfig & 0x0100) == 0x0100 ? true : false;
-			checkBoxTemp.Checked = (Data.ee.usConfig & 0x0200) == 0x0200 ? true : false;
-			checkBoxPres.Checked = (Data.ee.usConfig & 0x0400) == 0x0400 ? true : false;
-			checkBoxRH.Checked = (Data.ee.usConfig & 0x0800) == 0x0800 ? true : false;
+			checkBoxFlow.Checked = (Data.ee.usConfig & (ushort)Data.Config.REPORT_FLOW) == (ushort)Data.Config.REPORT_FLOW;
+			checkBoxTemp.Checked = (Data.ee.usConfig & (ushort)Data.Config.REPORT_TEMP) == (ushort)Data.Config.REPORT_TEMP;
+			checkBoxPres.Checked = (Data.ee.usConfig & (ushort)Data.Config.REPORT_PRES) == (ushort)Data.Config.REPORT_PRES;
+			checkBoxRH.Checked = (Data.ee.usConfig & (ushort)Data.Config.REPORT_RH) == (ushort)Data.Config.REPORT_RH;
 			
 			// This must come after the reads above. It overrides the stored pressure bit, so the
 			// hidden box never carries that bit back on OK.

@@ -121,16 +121,16 @@ namespace DORTEVIK.Engr.Profiler.Controls
 
 		public void Refresh(Data Data)
 		{
-			short iConfig = (short) 0xFF;
+			short iConfig = 0xFF;
 			// Start with all six alarm rows shown (0xFF covers bits 0-5); the pressure row is
 			// hidden when the PRES configuration bit is clear.
 			if ((Data.ee.usConfig & (ushort) Data.Config.PRES) == 0)
 			{
 				iConfig &= ~OP_ERR_PRES;
 			}
-			// With flow mode 0 the temperature, pressure and filter rows are hidden whatever the
+			// In manual flow mode the temperature, pressure and filter rows are hidden whatever the
 			// configuration says.
-			if (Data.ee.usFlowMode == 0)
+			if ((en.Flow)Data.ee.usFlowMode == en.Flow.MANUAL)
 			{
 				iConfig &= ~OP_ERR_TEMP;
 				iConfig &= ~OP_ERR_PRES;
@@ -173,12 +173,12 @@ namespace DORTEVIK.Engr.Profiler.Controls
 		/// </summary>
 		public void Disable(Data Data)
 		{
-			short iConfig = (short) 0xFF;
+			short iConfig = 0xFF;
 			if ((Data.ee.usConfig & (ushort) Data.Config.PRES) == 0)
 			{
 				iConfig &= ~OP_ERR_PRES;
 			}
-			if (Data.ee.usFlowMode == 0)
+			if ((en.Flow)Data.ee.usFlowMode == en.Flow.MANUAL)
 			{
 				iConfig &= ~OP_ERR_TEMP;
 				iConfig &= ~OP_ERR_PRES;

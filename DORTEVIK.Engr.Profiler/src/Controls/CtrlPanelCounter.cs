@@ -158,10 +158,10 @@ namespace DORTEVIK.Engr.Profiler.Controls
             for (int i = 0; i < ds.Counter.Rows.Count; i++)
             {
                 CtrlRowChannel ctrl = (CtrlRowChannel)ctrlChannel[i];
-                // Bit value 8 of usConfig selects two decimals for the size, otherwise one, e.g.
+                // PREC_2 in usConfig selects two decimals for the size, otherwise one, e.g.
                 // 0.3 is shown as "0.30" or "0.3". This reads counter.data, not the Data argument.
-                ctrl.cSize = (counter.data.ee.usConfig & 8) == 8 ? ds.Counter[i].Size.ToString("0.00") : ds.Counter[i].Size.ToString("0.0");
-                ctrl.cCount = (uint)ds.Counter[i].Count;
+                ctrl.cSize = (counter.data.ee.usConfig & (ushort) Data.Config.PREC_2) == (ushort) Data.Config.PREC_2 ? ds.Counter[i].Size.ToString("0.00") : ds.Counter[i].Size.ToString("0.0");
+                ctrl.cCount = ds.Counter[i].Count;
             }
         }
 

@@ -107,7 +107,7 @@ namespace DORTEVIK.Engr.Profiler.Controls
 			// Show each operation parameter.
 			for (i = 0; i < ds.Operation.Rows.Count; i++)
 			{
-				CtrlRowParameter ctrl = (CtrlRowParameter) ctrlParameter[(int) i];
+				CtrlRowParameter ctrl = (CtrlRowParameter) ctrlParameter[i];
 				ctrl.cName = ds.Operation[i].Name;
 				ctrl.cReading = ds.Operation[i].Value;
 				ctrl.cUnits = ds.Operation[i].Units;
@@ -116,7 +116,7 @@ namespace DORTEVIK.Engr.Profiler.Controls
 			// Clear out unused rows.
 			for (; i < ctrlParameter.Count; i++)
 			{
-				CtrlRowParameter ctrl = (CtrlRowParameter) ctrlParameter[(int) i];
+				CtrlRowParameter ctrl = (CtrlRowParameter) ctrlParameter[i];
 				ctrl.cName = "";
 				ctrl.VisibleReading = false;
 				ctrl.cUnits = "";

@@ -87,9 +87,9 @@ namespace DORTEVIK.Engr.Profiler.Controls
                 ntb.Size = new System.Drawing.Size(48, 20);
                 ntb.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
                 ntb.MaxDecimalPlaces = 1;
-                // Config bit 8 turns on a second decimal place. Save passes the same usConfig to
+                // PREC_2 turns on a second decimal place. Save passes the same usConfig to
                 // Size2Short, so the two places agree.
-                if ((data.ee.usConfig & 8) == 8) ntb.MaxDecimalPlaces = 2;
+                if ((data.ee.usConfig & (ushort) Data.Config.PREC_2) == (ushort) Data.Config.PREC_2) ntb.MaxDecimalPlaces = 2;
 
                 ntb.MaxWholeDigits = 2;
                 // The bounds are the first and last spline sizes, widened by 0.0001 so that a
@@ -128,7 +128,7 @@ namespace DORTEVIK.Engr.Profiler.Controls
             int j = 0;
             foreach (NumericTextBox pc in numericTextBox)
             {
-                pc.Double = (double)data.ee.flSize[j];
+                pc.Double = data.ee.flSize[j];
                 j++;
             }
             // Runs the chain check with no event, so loaded values are forced into order and into
