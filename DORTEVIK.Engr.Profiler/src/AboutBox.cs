@@ -8,7 +8,7 @@ using System.Windows.Forms;
 namespace DORTEVIK.Engr.Profiler
 {
 	/// <summary>
-	/// Display About form, SpashScreen
+	/// Display About form, SplashScreen
 	/// </summary>
     public class AboutBox : Form
 	{
@@ -98,7 +98,7 @@ namespace DORTEVIK.Engr.Profiler
       buttonAboutClose.TabIndex = 3;
       buttonAboutClose.Text = "Close";
       buttonAboutClose.UseVisualStyleBackColor = false;
-      buttonAboutClose.Click += new System.EventHandler(button1_Click);
+      buttonAboutClose.Click += new System.EventHandler(buttonAboutClose_Click);
       // 
       // AboutBox
       // 
@@ -144,7 +144,7 @@ namespace DORTEVIK.Engr.Profiler
 			return Return;
 		}
 
-    private void button1_Click (object sender, System.EventArgs e)
+    private void buttonAboutClose_Click (object sender, System.EventArgs e)
     {
       Close ();
     }

@@ -60,29 +60,28 @@ namespace DORTEVIK.Engr.Profiler
 
 
     /// <summary>
-    /// Repeating interval in seconds; despite the name, frequency holds a period length, not a
-    /// rate.
+    /// Repeating interval in seconds.
     /// </summary>
     public class Period
     {
         #region Declarations
 
         DateTime timeOut;
-        double frequency;
+        double interval;
 
         #endregion
 
         #region Public Methods
 
-        public Period(double frequency)
+        public Period(double interval)
         {
-            this.frequency = frequency;
+            this.interval = interval;
             Reset();
         }
 
         public void Reset()
         {
-            timeOut = System.DateTime.Now.AddSeconds(frequency);
+            timeOut = System.DateTime.Now.AddSeconds(interval);
         }
 
         /// <summary>
@@ -104,11 +103,11 @@ namespace DORTEVIK.Engr.Profiler
         #endregion
 
         #region Properties
-        public double Frequency
+        public double Interval
         {
-            get { return frequency; }
+            get { return interval; }
             // Setting the period restarts it from now.
-            set { frequency = value;
+            set { interval = value;
             Reset();}
         }
         #endregion

@@ -612,8 +612,8 @@ namespace DORTEVIK.Engr.Profiler
 
 		private void mSettingsFlow_Click(object sender, System.EventArgs e)
 		{
-			frmSettingsFlow2 psFlow5 = new frmSettingsFlow2(Data, Units);
-			DialogResult result = psFlow5.ShowDialog();
+			frmSettingsFlow2 psFlow = new frmSettingsFlow2(Data, Units);
+			DialogResult result = psFlow.ShowDialog();
 			if (result == DialogResult.OK)
 			{
 				Operation.Update();
@@ -621,7 +621,7 @@ namespace DORTEVIK.Engr.Profiler
 				// Refreshed here so a flow mode change shows without waiting for the next period.
 				FixCalibrationMenu();
 			}
-			psFlow5.Close();
+			psFlow.Close();
 		}
 		
 		private void mSettingsRH_Click(object sender, System.EventArgs e)

@@ -188,7 +188,7 @@ namespace DORTEVIK.Engr.Profiler
 
       foreach (string comPort in comPortArr)
       {
-          comboBoxCOMPort.Items.Add(comPort as object);
+          comboBoxCOMPort.Items.Add(comPort);
       }
     }
 

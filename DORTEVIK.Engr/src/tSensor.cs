@@ -103,13 +103,13 @@ namespace DORTEVIK.Engr
 
 		public double Base2Display(double baseReading)
 		{
-			return Versa(measure, dispUnit, baseUnit, baseReading);
+			return Convert(measure, dispUnit, baseUnit, baseReading);
 		}
 
 		public double Display2Base(double dispReading)
 		{
 			// The argument order is destination then source, the reverse of Base2Display.
-			return Versa(measure, baseUnit, dispUnit, dispReading);
+			return Convert(measure, baseUnit, dispUnit, dispReading);
 		}
 
 		private int MeasurePrec()
@@ -229,7 +229,7 @@ namespace DORTEVIK.Engr
 					{
 						case temperature_e.F: return (retVal - ICE_POINT_K) * 1.8 + 32;
 						// Any destination other than F gets Celsius here, since K to K is already
-						// handled by Versa.
+						// handled by Convert.
 						default: return (retVal - ICE_POINT_K);
 					}
 			}
@@ -269,7 +269,7 @@ namespace DORTEVIK.Engr
 			return 1;
 		}
 
-		public static double Versa(measure_e measure, int dstUnit, int srcUnit, double srcReading)
+		public static double Convert(measure_e measure, int dstUnit, int srcUnit, double srcReading)
 		{
 			double retVal;
 			// Equal units return the reading untouched before any factor lookup. ConvertTemp

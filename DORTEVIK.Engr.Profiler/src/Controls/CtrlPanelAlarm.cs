@@ -95,19 +95,19 @@ namespace DORTEVIK.Engr.Profiler.Controls
 		{
 			groupBox1.SuspendLayout();
 			this.SuspendLayout();
-			CtrlRowAlarm iTemp;
+			CtrlRowAlarm row;
 			int j = 24;
 			// Capacity is 6, one row per OP_ERR_ bit; rows are stacked 24 pixels apart starting at
 			// y = 24.
 			for (int i = 0; i < CtrlAlarm.Capacity; i++)
 			{
-				iTemp = new CtrlRowAlarm();
-				iTemp.Location = new System.Drawing.Point(8, j);
-				iTemp.Size = new System.Drawing.Size(208, 24);
-				iTemp.cName = AlarmName(i);
-				iTemp.cReading = false;
-				CtrlAlarm.Add(iTemp);
-				groupBox1.Controls.Add(iTemp);
+				row = new CtrlRowAlarm();
+				row.Location = new System.Drawing.Point(8, j);
+				row.Size = new System.Drawing.Size(208, 24);
+				row.cName = AlarmName(i);
+				row.cReading = false;
+				CtrlAlarm.Add(row);
+				groupBox1.Controls.Add(row);
 				j += 24;
 			}
 			// The raw error-code row starts hidden; VisibleErrors shows it.
@@ -136,30 +136,30 @@ namespace DORTEVIK.Engr.Profiler.Controls
 				iConfig &= ~OP_ERR_PRES;
 				iConfig &= ~OP_ERR_FILTER;
 			}
-			CtrlRowAlarm iTemp;
+			CtrlRowAlarm row;
 			ushort iBit = 0x01;
 			// Bit i of usErrors and of iConfig maps to row i, so the row order from AlarmName must
 			// match the OP_ERR_ bit values.
 			for (int i = 0; i < 6; i++)
 			{
-				iTemp = (CtrlRowAlarm) CtrlAlarm[i];
+				row = (CtrlRowAlarm) CtrlAlarm[i];
 				if ((Data.x3.usErrors & iBit) == 0)
 				{
-					iTemp.cReading = false;
+					row.cReading = false;
 				}
 				else
 				{
-					iTemp.cReading = true;
+					row.cReading = true;
 				}
 				// Hidden rows still get their reading set, so they show the current state once
 				// they become visible.
 				if ((iConfig & iBit) == 0)
 				{
-					iTemp.Visible = false;
+					row.Visible = false;
 				}
 				else
 				{
-					iTemp.Visible = true;
+					row.Visible = true;
 				}
 				iBit <<= 1;
 			}
@@ -184,19 +184,19 @@ namespace DORTEVIK.Engr.Profiler.Controls
 				iConfig &= ~OP_ERR_PRES;
 				iConfig &= ~OP_ERR_FILTER;
 			}
-			CtrlRowAlarm iTemp;
+			CtrlRowAlarm row;
 			ushort iBit = 0x01;
 			for (int i = 0; i < 6; i++)
 			{
-				iTemp = (CtrlRowAlarm) CtrlAlarm[i];
-				iTemp.cEnable = false;
+				row = (CtrlRowAlarm) CtrlAlarm[i];
+				row.cEnable = false;
 				if ((iConfig & iBit) == 0)
 				{
-					iTemp.Visible = false;
+					row.Visible = false;
 				}
 				else
 				{
-					iTemp.Visible = true;
+					row.Visible = true;
 				}
 				iBit <<= 1;
 			}

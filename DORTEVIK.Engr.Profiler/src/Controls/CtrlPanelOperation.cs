@@ -77,19 +77,19 @@ namespace DORTEVIK.Engr.Profiler.Controls
 		{
 			groupBox1.SuspendLayout();
 			this.SuspendLayout();
-			CtrlRowParameter iTemp;
+			CtrlRowParameter row;
 			int j = 24;
 			// Capacity is 8, so at most eight operation parameters can be shown.
 			for (int i = 0; i < ctrlParameter.Capacity; i++)
 			{
-				iTemp = new CtrlRowParameter();
-				iTemp.Location = new System.Drawing.Point(8, j);
-				iTemp.Size = new System.Drawing.Size(328, 24);
-				iTemp.cName = "";
-				iTemp.cReading = "";
-				iTemp.cUnits = "";
-				ctrlParameter.Add(iTemp);
-				groupBox1.Controls.Add(iTemp);
+				row = new CtrlRowParameter();
+				row.Location = new System.Drawing.Point(8, j);
+				row.Size = new System.Drawing.Size(328, 24);
+				row.cName = "";
+				row.cReading = "";
+				row.cUnits = "";
+				ctrlParameter.Add(row);
+				groupBox1.Controls.Add(row);
 				j += 24;
 			}
 			groupBox1.ResumeLayout(false);
