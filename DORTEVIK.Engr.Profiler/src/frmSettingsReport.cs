@@ -124,8 +124,8 @@ namespace DORTEVIK.Engr.Profiler
 		private void buttonOK_Click (object sender, System.EventArgs e)
 		{
 			// The complement of a bit is a negative constant, so unchecked is needed to cast it
-			// to ushort. ~REPORT_FLOW (0x0100) becomes 0xFEFF, which clears only that bit. For example,
-			// 0x0F04 with Flow unchecked becomes 0x0E04.
+			// to ushort. ~REPORT_FLOW (0x0100) becomes 0xFEFF, which clears only that bit. For
+			// example, 0x0F04 with Flow unchecked becomes 0x0E04.
 			if (checkBoxFlow.Checked) Data.ee.usConfig |= (ushort)Data.Config.REPORT_FLOW; else Data.ee.usConfig &= unchecked ((ushort)~Data.Config.REPORT_FLOW);
 			if (checkBoxTemp.Checked) Data.ee.usConfig |= (ushort)Data.Config.REPORT_TEMP; else Data.ee.usConfig &= unchecked ((ushort)~Data.Config.REPORT_TEMP);
 			// checkBoxPres is hidden and forced off on load, so this line always takes the
